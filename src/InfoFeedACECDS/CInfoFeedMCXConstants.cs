@@ -1,0 +1,35 @@
+using System;
+using ObjMsg;
+using TapInfoFeed;
+namespace SOLRILIN.Constants
+{
+    public class CInfoFeedMCXConstants
+    {
+        public const Int32 INFOFEED_MCX_SYMBOL_LEN = 20;
+        public const Int32 INFOFEED_MCX_LAST_TRADED_TIME_LEN = 25;
+        public const Int32 INFOFEED_MCX_RATE_UNIT_LEN = 20;
+        public const Int32 INFOFEED_MCX_OPTION_TYPE_LEN = 2;
+        public const Int32 INFOFEED_MCX_INDEX_NAME_LEN = 20;        
+
+        public const Int32 INFOFEED_MCX_SPOT_INSTRUMENTTYPE = 2;
+        public const Int32 INFOFEED_MCX_FUTURES_INSTRUMENTTYPE = 1;
+
+        public const Int32 INFOFEED_MCX_TOUCHLINE_MESSAGE_LENGTH = 193;           
+        public const Int32 INFOFEED_MCX_INDEX_MESSAGE_LENGTH = 83;
+
+        public const Int32 INFOFEED_MCXFAO_CNTRLBCAST_REQUEST_MESSAGE_LENGTH = 990;
+        public const Int32 INFOFEED_MCXFAO_PROFILE_REQUEST_MESSAGE_LENGTH = 19;
+
+        public const Int32 INFOFEED_MCXSPOT_CNTRLBCAST_REQUEST_MESSAGE_LENGTH = 440;
+        public const Int32 INFOFEED_MCXSPOT_PROFILE_REQUEST_MESSAGE_LENGTH = 8;
+
+        public const Int32 INFOFEED_MCXFAO_INDICES_CNTRLBCAST_REQUEST_MESSAGE_LENGTH = 240;
+        public const Int32 INFOFEED_MCXFAO_INDICES_PROFILE_REQUEST_MESSAGE_LENGTH = 4;
+
+        public const Int32 INFOFEED_MCXSPOT_INDICES_CNTRLBCAST_REQUEST_MESSAGE_LENGTH = 240;
+        public const Int32 INFOFEED_MCXSPOT_INDICES_PROFILE_REQUEST_MESSAGE_LENGTH = 4;
+
+        public const Int32 INFOFEED_TOUCHLINE_BESTBUYSELL = 1;
+        public const Int32 INFOFEED_BESTFIVE_BESTBUYSELL = 5;
+    }
+}

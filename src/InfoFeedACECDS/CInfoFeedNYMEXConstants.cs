@@ -1,0 +1,11 @@
+using System;
+using ObjMsg;
+using TapInfoFeed;
+namespace SOLRILIN.Constants
+{
+    public class CInfoFeedNYMEXConstants
+    {
+        public const Int32 INFOFEED_NYMEX_SYMBOL_LEN = 20;
+        public const Int32 INFOFEED_NYMEX_OPTION_TYPE_LEN = 2;
+    }
+}

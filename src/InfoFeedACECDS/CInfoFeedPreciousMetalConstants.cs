@@ -1,0 +1,11 @@
+using System;
+using ObjMsg;
+using TapInfoFeed;
+
+namespace SOLRILIN.Constants
+{
+    public class CInfoFeedPreciousMetalConstants
+    {
+        public const Int32 INFOFEED_PRECIOUSMETAL_SYMBOL_LEN = 20;
+    }
+}
