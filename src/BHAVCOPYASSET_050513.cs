@@ -1,7 +1,6 @@
 using System;
 using System.Net;
 using System.IO;
-using Utilities_modules;
 
 namespace SOLRILIN.Constants
 {

@@ -1,6 +1,4 @@
 using System;
-using ObjMsg;
-using TapInfoFeed;
 
 namespace SOLRILIN.Constants
 {

@@ -28,6 +28,9 @@ namespace SOLRILIN
 		public static string m_strSBSPort			= string.Empty;
 		
 		public const int VAL_REQUEST_NEW = 1;
+		public const string STR_STAR = "*";
+		public const string STR_MINUS_ONE = "-1";
+		public const int INT_ZERO = 0;
 		public static object m_objForDataQLock		= 1;
 		public static object m_objForMsgQLock		= 1;
 
@@ -319,6 +322,13 @@ namespace SOLRILIN
 		public const byte STUDIES_RELATIVE_STRENGTH_INDEX	= 3;
 		public const byte STUDIES_VOLUME					= 10;
 
+		// Study ids of Studies.prepareData, in the order of frmStudies' list
+		public const int ST_MACD_LY						= STUDIES_MACD;
+		public const int ST_ELLIOT_OSCILLATOR				= STUDIES_ELLIOT_OSC;
+		public const int ST_DEVIATION_X100				= STUDIES_ABSOLUTE_DEVIATION;
+		public const int ST_RSI							= STUDIES_RELATIVE_STRENGTH_INDEX;
+		public const int ST_VOLUME						= STUDIES_VOLUME;
+
 		public const string CONST_MSGVAL_START				="1";
 		public const string CONST_MSGVAL_STOP				="2";
 				
@@ -541,7 +551,7 @@ namespace SOLRILIN
 		public static string m_strSegmentId                                         = "13";
 		public static string m_strPrefDefaultPage                                   = "Market Watch";
         public static int m_nSettingsKey = 1234;
-		public static string m_strBrokerLogoFilePath								= Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase) + "\\IData.dat";
+		public static string m_strBrokerLogoFilePath								= Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "IData.dat");
 		public static string m_strCurrentlySelectedForm								= string.Empty;
 		public static SolidBrush m_objBrushRed = new SolidBrush(Color.Red);
 		public static SolidBrush m_objBrushGreen = new SolidBrush(Color.Green);

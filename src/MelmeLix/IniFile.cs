@@ -11,7 +11,7 @@ namespace SOLRILIN
 
 		public IniFile(String f_strIniFilename)
 		{
-			m_strIniFilename=System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase)+"\\"+f_strIniFilename;
+			m_strIniFilename=System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location),f_strIniFilename);
 
 			string strReadLine;
 			string[]strLines; 

@@ -56,7 +56,7 @@ namespace SOLRILIN
         /// </summary>
         public static bool SaveFile(string f_strfilename, string f_strData)
         {
-            string strLocation = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase) + "\\" + f_strfilename;
+            string strLocation = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), f_strfilename);
 
             if (File.Exists(strLocation))
             {
@@ -1276,6 +1276,8 @@ namespace SOLRILIN
                     AppConstants.m_objIniFile.ReadKey("main", "webserver", ref AppConstants.m_objAppSettings.m_strWebServerName);
                     AppConstants.m_objIniFile.ReadKey("main", "virtualdirectory", ref AppConstants.m_objAppSettings.m_strVirtualDirectory);
                     AppConstants.m_objIniFile.ReadKey("main", "userid", ref AppConstants.m_objAppSettings.m_strUserId);
+                    AppConstants.m_objIniFile.ReadKey("main", "lbsserver", ref AppConstants.m_strLBSDNSAddress);
+                    AppConstants.m_objIniFile.ReadKey("main", "lbsport", ref AppConstants.m_strLBSPort);
                     string strData = string.Empty;
                     AppConstants.m_objIniFile.ReadKey("main", "password", ref strData);
                     AppConstants.m_objAppSettings.m_strPassword = EncryptString(strData, false);

@@ -7,6 +7,8 @@ namespace SOLRILIN
 {
     public class Studies
     {
+        public const int MACD = AppConstants.ST_MACD_LY;
+
         // axes information
         private CYAxis m_objYAxis;
         private CXAxis m_objXAxis;

@@ -34,7 +34,7 @@ namespace SOLRILIN
         ImageButton ImgBtnRegister = new ImageButton();
 		public GenLabel lblGenLabelStatusBar = new GenLabel();
 		public ImageButton ImgBtnConnectionStatus  = new ImageButton();//Implemented for Market Status
-		MVMLiteMenu mnuOdinLiteMenu = new MVMLiteMenu();
+		IXTETORLiteMenu mnuOdinLiteMenu = new IXTETORLiteMenu();
 		public string m_strLastSelectedForm = string.Empty;
 		#endregion
 		

@@ -193,7 +193,7 @@ namespace SOLRILIN.Constants
             DataList l_datalist;
             MarketWatchData l_marketdata;
             int l_nListIndex;
-            l_datalist = SOLRILIN.Constants.AppConstants.m_objCurrentPgMWDatalist;
+            l_datalist = AppConstants.m_objCurrentPgMWDatalist;
             l_marketdata = (MarketWatchData)l_datalist.GetData("" + m_nSegId + "*" + m_nInstId + "*" + m_strKeyOfData);
             if (l_marketdata != null)
             {
@@ -211,10 +211,10 @@ namespace SOLRILIN.Constants
                 l_marketdata.Close = Utilities.GetPrice(m_nPreviousClose, l_marketdata.PriceMultiplier, true);
                 l_marketdata.OpenInterest = Utilities.GetQtyValue(m_nOpenInterest);
                 l_nListIndex = l_marketdata.RowIndex;
-                SOLRILIN.Constants.AppConstants.fMarketWatch.paMarketWatchRows[l_nListIndex].DisplayMarketWatchData(l_marketdata);
-                if (SOLRILIN.Constants.AppConstants.fMWDetails != null || SOLRILIN.Constants.AppConstants.fBestFiveDetails != null)
+                AppConstants.fMarketWatch.paMarketWatchRows[l_nListIndex].DisplayMarketWatchData(l_marketdata);
+                if (AppConstants.fMWDetails != null || AppConstants.fBestFiveDetails != null)
                 {
-                    string l_strKey = SOLRILIN.Constants.AppConstants.fMarketWatch.m_strSelectedScripToken;
+                    string l_strKey = AppConstants.fMarketWatch.m_strSelectedScripToken;
                     if (l_strKey.StartsWith("" + m_nSegId + "*" + m_nInstId + "*" + m_strKeyOfData))
                     {
                         l_marketdata.Volume = Utilities.GetQtyValue(m_nTotalTradedQty);
@@ -223,26 +223,26 @@ namespace SOLRILIN.Constants
                         l_marketdata.Low = Utilities.GetPrice(m_nLow, l_marketdata.PriceMultiplier, true);
                         l_marketdata.Close = Utilities.GetPrice(m_nPreviousClose, l_marketdata.PriceMultiplier, true);
                         l_marketdata.OpenInterest = Utilities.GetQtyValue(m_nOpenInterest);
-                        if (SOLRILIN.Constants.AppConstants.fBestFiveDetails != null)
+                        if (AppConstants.fBestFiveDetails != null)
                         {
                             if (m_nBidVolume.Length == 1)
                             {
-                                SOLRILIN.Constants.AppConstants.fBestFiveDetails.SetData(l_marketdata, Utilities.GetNetChangeValue(m_nClose, m_nPreviousClose, l_marketdata.PriceMultiplier, true), Utilities.GetPercentChangeValue(m_nClose, m_nPreviousClose, true)
+                                AppConstants.fBestFiveDetails.SetData(l_marketdata, Utilities.GetNetChangeValue(m_nClose, m_nPreviousClose, l_marketdata.PriceMultiplier, true), Utilities.GetPercentChangeValue(m_nClose, m_nPreviousClose, true)
                                 , "", "", Utilities.GetPrice(m_nAverageTradePrice, l_marketdata.PriceMultiplier, true), "");
                             }
                             else
                             {
-                                SOLRILIN.Constants.AppConstants.fBestFiveDetails.SetData(l_marketdata, m_nBidVolume, m_nAskVolume, m_nBidRate, m_nAskRate, l_marketdata.PriceMultiplier, Utilities.GetNetChangeValue(m_nClose, m_nPreviousClose, l_marketdata.PriceMultiplier, true),
+                                AppConstants.fBestFiveDetails.SetData(l_marketdata, m_nBidVolume, m_nAskVolume, m_nBidRate, m_nAskRate, l_marketdata.PriceMultiplier, Utilities.GetNetChangeValue(m_nClose, m_nPreviousClose, l_marketdata.PriceMultiplier, true),
                                     Utilities.GetPercentChangeValue(m_nClose, m_nPreviousClose, true), Utilities.GetQtyValue(m_nTotalBidQty), Utilities.GetQtyValue(m_nTotalAskQty), Utilities.GetPrice(m_nAverageTradePrice, l_marketdata.PriceMultiplier, true), "", true);
                             }
-                            SOLRILIN.Constants.AppConstants.fBestFiveDetails.SetOpenInterest(Utilities.GetQtyValue(m_nOpenInterest));
+                            AppConstants.fBestFiveDetails.SetOpenInterest(Utilities.GetQtyValue(m_nOpenInterest));
                         }
                     }
                 }
             }
             if (Utilities.SearchFutureContractKey(m_strKeyOfData))
             {
-                SOLRILIN.Constants.AppConstants.fParityWatch.SetFuturePrice(m_nClose, m_strKeyOfData);
+                AppConstants.fParityWatch.SetFuturePrice(m_nClose, m_strKeyOfData);
             }
             if (ProcessMessage.m_profilelist.ifAlertExists(m_strKeyOfData) == true)
             {

@@ -94,7 +94,7 @@ namespace SOLRILIN.Constants
             DataList l_datalist;
             MarketWatchData l_marketdata;
             int l_nListIndex;
-            l_datalist = SOLRILIN.Constants.AppConstants.m_objCurrentPgMWDatalist;
+            l_datalist = AppConstants.m_objCurrentPgMWDatalist;
             l_marketdata = (MarketWatchData)l_datalist.GetData("" + m_nSegId + "*" + m_nInstId + "*" + m_strKeyOfData);
             if (l_marketdata != null)
             {
@@ -108,27 +108,27 @@ namespace SOLRILIN.Constants
                 l_marketdata.Low = Utilities.GetPrice(m_nLowPrice, l_marketdata.PriceMultiplier, true);
                 l_marketdata.Close = Utilities.GetPrice(m_nPreviousClosePrice, l_marketdata.PriceMultiplier, true);
                 l_nListIndex = l_marketdata.RowIndex;
-                SOLRILIN.Constants.AppConstants.fMarketWatch.paMarketWatchRows[l_nListIndex].DisplayMarketWatchData(l_marketdata);
-                if (SOLRILIN.Constants.AppConstants.fMWDetails != null || SOLRILIN.Constants.AppConstants.fBestFiveDetails != null)
+                AppConstants.fMarketWatch.paMarketWatchRows[l_nListIndex].DisplayMarketWatchData(l_marketdata);
+                if (AppConstants.fMWDetails != null || AppConstants.fBestFiveDetails != null)
                 {
-                    string l_strKey = SOLRILIN.Constants.AppConstants.fMarketWatch.m_strSelectedScripToken;
+                    string l_strKey = AppConstants.fMarketWatch.m_strSelectedScripToken;
                     if (l_strKey.StartsWith("" + m_nSegId + "*" + m_nInstId + "*" + m_strKeyOfData))
                     {
-                        if (SOLRILIN.Constants.AppConstants.fMWDetails != null)
+                        if (AppConstants.fMWDetails != null)
                         {
-                            SOLRILIN.Constants.AppConstants.fMWDetails.SetData(l_marketdata);
+                            AppConstants.fMWDetails.SetData(l_marketdata);
                         }
-                        if (SOLRILIN.Constants.AppConstants.fBestFiveDetails != null)
+                        if (AppConstants.fBestFiveDetails != null)
                         {
-                            SOLRILIN.Constants.AppConstants.fBestFiveDetails.SetData(l_marketdata, Utilities.GetNetChangeValue(m_nClosingPrice, m_nPreviousClosePrice, l_marketdata.PriceMultiplier, true),
+                            AppConstants.fBestFiveDetails.SetData(l_marketdata, Utilities.GetNetChangeValue(m_nClosingPrice, m_nPreviousClosePrice, l_marketdata.PriceMultiplier, true),
                                 Utilities.GetPercentChangeValue(m_nClosingPrice, m_nPreviousClosePrice, true), "", "", "", "");
                         }
                     }
                 }
             }
-            if (SOLRILIN.Constants.AppConstants.m_strParityCurrencyKey.Equals(m_strKeyOfData)) //Parity Currency FFCODE:COMPOSITIECODE
+            if (AppConstants.m_strParityCurrencyKey.Equals(m_strKeyOfData)) //Parity Currency FFCODE:COMPOSITIECODE
             {
-                SOLRILIN.Constants.AppConstants.fParityWatch.SetConversionRate(Utilities.GetPrice(m_nClosingPrice, Convert.ToInt32(SOLRILIN.Constants.AppConstants.m_strParityCurrencyMultiplier), true));
+                AppConstants.fParityWatch.SetConversionRate(Utilities.GetPrice(m_nClosingPrice, Convert.ToInt32(AppConstants.m_strParityCurrencyMultiplier), true));
             }
             if (ProcessMessage.m_profilelist.ifAlertExists(m_strKeyOfData) == true)
             {

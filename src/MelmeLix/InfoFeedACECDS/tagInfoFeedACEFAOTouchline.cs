@@ -1,7 +1,5 @@
 using System;
 using System.Text;
-using ObjMsg;
-using TapInfoFeed;
 using System.IO;
 
 namespace SOLRILIN.Constants

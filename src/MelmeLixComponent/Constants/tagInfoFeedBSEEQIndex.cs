@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Text;
 using System.Net;
-using SOLRILIN.DataAccess;
 
 namespace SOLRILIN.Constants
 {	

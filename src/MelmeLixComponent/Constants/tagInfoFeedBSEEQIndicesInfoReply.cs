@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Net;
 using System.Text;
-using SOLRILIN.DataAccess;
 
 namespace SOLRILIN.Constants
 {

@@ -312,7 +312,7 @@ namespace SOLRILIN
 			MutualFund				objMutualFund = new MutualFund();
 			objMutualFund = (MutualFund)(ProcessMessage.m_mutualfundlist.GetData(this.m_strSelectedIndexCode));			
 			frmMutualFundDetails frmfMutualFund = new frmMutualFundDetails();
-			frmfMutualFund.Parent= this;
+			frmfMutualFund.TopLevel = false; frmfMutualFund.Parent = this;
 			frmfMutualFund.Top=35;
 			frmfMutualFund.Height = 220;
 			
@@ -332,7 +332,7 @@ namespace SOLRILIN
 			else if(this.cmbMutualFund.Text.Trim().Equals("AUM Report"))
 			{
 				frmFundDetails objMutualFundDetails = new frmFundDetails();
-				objMutualFundDetails.Parent= this;
+				objMutualFundDetails.TopLevel = false; objMutualFundDetails.Parent = this;
 				objMutualFundDetails.Top=110;
 				objMutualFundDetails.Height = 160;
 				objMutualFundDetails.SetData(objMutualFund);

@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using System.IO;
 using System.Windows.Forms;
-using SOLRILIN.Communication;
 
 namespace SOLRILIN.Constants
 {
