@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Windows.Forms;
 using SOLRILIN;
 
@@ -36,6 +37,35 @@ namespace SOLRILIN.Tests
 			int nPort = ((IPEndPoint)objListener.LocalEndpoint).Port;
 			objListener.Stop();
 			return nPort;
+		}
+
+		// Logs in from the login screen as the user does: user id and password typed, OK pressed; returns when
+		// Market Watch is open.
+		public static void Login(string f_strUserId, string f_strPassword)
+		{
+			Start();
+			if (AppConstants.m_bLoggedIn && AppConstants.fMarketWatch != null && AppConstants.m_strUserId == f_strUserId)
+				return;
+			if (AppConstants.fLogin == null)
+			{
+				AppConstants.fLogin = new frmLogin();
+				AppConstants.fLogin.Show();
+			}
+			Field<TextBox>(AppConstants.fLogin, "txtUser").Text = f_strUserId;
+			Field<TextBox>(AppConstants.fLogin, "txtPwd").Text = f_strPassword;
+			Invoke(AppConstants.fLogin, "btnOK_Click", null, EventArgs.Empty);
+			WaitFor(() => AppConstants.m_bLoggedIn && AppConstants.fMarketWatch != null);
+		}
+
+		// A private field of a form, and a private handler called as the control would.
+		public static T Field<T>(object f_objForm, string f_strName)
+		{
+			return (T)f_objForm.GetType().GetField(f_strName, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(f_objForm);
+		}
+
+		public static object Invoke(object f_objForm, string f_strMethod, params object[] f_objArgs)
+		{
+			return f_objForm.GetType().GetMethod(f_strMethod, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(f_objForm, f_objArgs);
 		}
 
 		// Pumps the message loop until the condition holds or the time runs out.

@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace QuoteServer
 {
-	// A scrip of data/scrips.txt and its live quote (kept by Market).
+	// A scrip of data/scrips*.txt and its live quote (kept by Market).
 	public class Scrip
 	{
 		public int Seg, Inst, Dec;
@@ -58,7 +58,7 @@ namespace QuoteServer
 		public static void Load(string f_strDir)
 		{
 			Dir = f_strDir;
-			Scrips = Rows("scrips.txt").Select(r => new Scrip {
+			Scrips = Directory.GetFiles(f_strDir, "scrips*.txt").OrderBy(f => f).SelectMany(f => Rows(Path.GetFileName(f))).Select(r => new Scrip {
 				Seg = int.Parse(r[0]), Inst = int.Parse(r[1]), Key = r[2], Dec = int.Parse(r[3]), Symbol = r[4], Description = r[5],
 				InstName = r[6], Series = r[7], Expiry = r[8], Strike = r[9], OptType = r[10], BasePrice = double.Parse(r[11]) }).ToList();
 			Users = Rows("users.txt").Select(r => new User { Id = r[0], Password = r[1], Privileges = r[2] }).ToList();
