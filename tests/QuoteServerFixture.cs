@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
@@ -12,22 +14,34 @@ namespace SOLRILIN.Tests
 	// way the shipped AppSettings.dat does.
 	public static class QuoteServerFixture
 	{
-		static bool m_bStarted = false;
+		static int m_nLbs, m_nHttp;
 
 		public static void Start()
 		{
-			if (!m_bStarted)
+			if (m_nHttp == 0)
 			{
-				int nLbs = FreePort(), nSbs = FreePort(), nHttp = FreePort();
-				QuoteServer.Program.Start(nLbs, nSbs, nHttp);
-				Utilities.ReadSettings();
+				m_nLbs = FreePort();
+				int nSbs = FreePort();
+				m_nHttp = FreePort();
+				QuoteServer.Program.Start(m_nLbs, nSbs, m_nHttp);
 				ServicePointManager.DefaultConnectionLimit = 10;
-				m_bStarted = true;
-				AppConstants.m_strLBSDNSAddress = "127.0.0.1";
-				AppConstants.m_strLBSPort = nLbs.ToString();
-				AppConstants.m_objAppSettings.m_strWebServerName = "127.0.0.1:" + nHttp;
-				AppConstants.m_objAppSettings.m_strVirtualDirectory = "/MVMP";
+				Utilities.ReadSettings();
 			}
+			AppConstants.m_strLBSDNSAddress = "127.0.0.1";
+			AppConstants.m_strLBSPort = m_nLbs.ToString();
+			AppConstants.m_objAppSettings.m_strWebServerName = "127.0.0.1:" + m_nHttp;
+			AppConstants.m_objAppSettings.m_strVirtualDirectory = "/MVMP";
+		}
+
+		// The login screen, as the program starts it.
+		public static frmLogin LoginScreen()
+		{
+			if (AppConstants.fLogin == null || AppConstants.fLogin.IsDisposed)
+			{
+				AppConstants.fLogin = new frmLogin();
+				AppConstants.fLogin.Show();
+			}
+			return AppConstants.fLogin;
 		}
 
 		static int FreePort()
@@ -46,11 +60,7 @@ namespace SOLRILIN.Tests
 			Start();
 			if (AppConstants.m_bLoggedIn && AppConstants.fMarketWatch != null && AppConstants.m_strUserId == f_strUserId)
 				return;
-			if (AppConstants.fLogin == null)
-			{
-				AppConstants.fLogin = new frmLogin();
-				AppConstants.fLogin.Show();
-			}
+			LoginScreen();
 			Field<TextBox>(AppConstants.fLogin, "txtUser").Text = f_strUserId;
 			Field<TextBox>(AppConstants.fLogin, "txtPwd").Text = f_strPassword;
 			Invoke(AppConstants.fLogin, "btnOK_Click", null, EventArgs.Empty);
@@ -66,6 +76,26 @@ namespace SOLRILIN.Tests
 		public static object Invoke(object f_objForm, string f_strMethod, params object[] f_objArgs)
 		{
 			return f_objForm.GetType().GetMethod(f_strMethod, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(f_objForm, f_objArgs);
+		}
+
+		// Runs the action and closes each message box (AppConstants.ShowAlert) that it opens; returns their texts.
+		public static List<string> Alerts(Action f_objAction)
+		{
+			List<string> objTexts = new List<string>();
+			Timer objTimer = new Timer { Interval = 100 };
+			objTimer.Tick += delegate
+			{
+				foreach (Form objForm in new List<Form>(Application.OpenForms.Cast<Form>()))
+					if (objForm.GetType().Name.Contains("MessageBox"))
+					{
+						objTexts.Add(string.Join(" ", objForm.Controls.Cast<Control>().Select(c => c.Text).Concat(new[] { Field<string>(objForm, "msgbox_text") })));
+						objForm.Close();
+					}
+			};
+			objTimer.Start();
+			try { f_objAction(); }
+			finally { objTimer.Stop(); objTimer.Dispose(); }
+			return objTexts;
 		}
 
 		// Pumps the message loop until the condition holds or the time runs out.
