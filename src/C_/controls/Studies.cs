@@ -813,11 +813,11 @@ namespace SOLRILIN
             switch (m_nStudiesType)
             {
                 case AppConstants.ST_MACD_LY:
-                    m_objChartGenerator.HistogramChartGenerator(g, m_objMACDHistogramTicks, m_nWidth + m_nXCordinate, m_nHeight + m_nYcordinate, m_nStartIndex, m_nEndIndex, m_nPx, m_nColorTicks, (int)Math.Round(m_nZeroPoint), m_nColorTicks.Length - m_objMACDHistogramTicks.Count);
+                    m_objChartGenerator.HistogramChartGenerator(g, m_objMACDHistogramTicks, m_nWidth + m_nXCordinate, m_nHeight + m_nYcordinate, m_nStartIndex, m_nEndIndex, m_nPx, m_nColorTicks, (int)Math.Round(m_nZeroPoint), f_nStartIndex);
                     m_objChartGenerator.LineChartGenerator(g, m_objPaintingMACDTicks, m_nWidth + m_nXCordinate, m_nHeight + m_nYcordinate, m_nStartIndex, m_nEndIndex);
-                    m_objChartGenerator.LineChartGeneratorForSuperTrend(g, m_objMACDSignalTicks, m_nWidth + m_nXCordinate, m_nHeight + m_nYcordinate, m_nStartIndex, m_nEndIndex, m_nColorTicks, m_nColorTicks.Length - m_objMACDHistogramTicks.Count); break;
+                    m_objChartGenerator.LineChartGeneratorForSuperTrend(g, m_objMACDSignalTicks, m_nWidth + m_nXCordinate, m_nHeight + m_nYcordinate, m_nStartIndex, m_nEndIndex, m_nColorTicks, f_nStartIndex); break;
                 case AppConstants.ST_ELLIOT_OSCILLATOR:
-                    m_objChartGenerator.HistogramChartGenerator(g, m_objPaintingMACDTicks, m_nWidth + m_nXCordinate, m_nHeight + m_nYcordinate, m_nStartIndex, m_nEndIndex, m_nPx, m_nColorTicks, (int)Math.Round(m_nZeroPoint), m_nColorTicks.Length - m_objPaintingMACDTicks.Count); break;
+                    m_objChartGenerator.HistogramChartGenerator(g, m_objPaintingMACDTicks, m_nWidth + m_nXCordinate, m_nHeight + m_nYcordinate, m_nStartIndex, m_nEndIndex, m_nPx, m_nColorTicks, (int)Math.Round(m_nZeroPoint), f_nStartIndex); break;
                 case AppConstants.ST_DEVIATION_X100:
                 case AppConstants.ST_RSI:
                     m_objChartGenerator.LineChartGenerator(g, m_objPaintingMACDTicks, m_nWidth + m_nXCordinate, m_nHeight + m_nYcordinate, m_nStartIndex, m_nEndIndex);

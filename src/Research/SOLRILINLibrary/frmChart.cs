@@ -665,7 +665,7 @@ namespace SOLRILIN
 		public void setIndicators(bool f_bOnOff)
 		{
 			m_bIndicators = f_bOnOff;
-
+			chartCanvas.Refresh();
 		}
 		public void setStudy(bool f_bOnOff)
 		{

@@ -208,7 +208,7 @@ namespace SOLRILIN
         {
             g.DrawLine(AppConstants.m_objPenBlack, f_nWidth, 0, f_nWidth, f_nHeight);
 
-            int l_nUnits = (int)(m_nMax - m_nMin) / m_nNoOfUnits;
+            float l_nUnits = (m_nMax - m_nMin) / m_nNoOfUnits;
             for (int i = 0; i < m_nNoOfUnits; i++)
             {
                 g.DrawLine(new Pen(Color.LightGray),0, 1 + f_nHeight / m_nNoOfUnits * i, f_nWidth -1, 1 + f_nHeight / m_nNoOfUnits * i);
@@ -239,7 +239,7 @@ namespace SOLRILIN
         {
             g.DrawLine(AppConstants.m_objPenBlack, m_nWidth, 0, m_nWidth, m_nHeight);
 
-            int l_nUnits = (int)(m_nMax - m_nMin) / m_nNoOfUnits;
+            float l_nUnits = (m_nMax - m_nMin) / m_nNoOfUnits;
             for (int i = 0; i < m_nNoOfUnits; i++)
             {
                 g.DrawLine(new Pen(Color.LightGray), 0, 1 + m_nHeight / m_nNoOfUnits * i, m_nWidth - 1, 1 + m_nHeight / m_nNoOfUnits * i);
