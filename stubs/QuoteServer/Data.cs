@@ -12,8 +12,10 @@ namespace QuoteServer
 		public string Key, Symbol, Description, InstName, Series, Expiry, Strike, OptType;
 		public double BasePrice;
 		public double Ltp, Open, High, Low, PrevClose;
-		public long Volume, LastQty;
+		public long Volume, LastQty, OpenInterest;
 		public int LastTime;
+		// Quantities of the five best bids and offers (their prices are ticks below and above the last price).
+		public int[] BidQty = new int[5], AskQty = new int[5];
 
 		// Price as the integer the client reads: scaled by 10^Dec.
 		public int Scaled(double f_dPrice) { return (int)Math.Round(f_dPrice * Math.Pow(10, Dec)); }

@@ -23,6 +23,8 @@ namespace QuoteServer
 					s.Volume = 1000 + m_objRandom.Next(100000);
 					s.LastQty = 1 + m_objRandom.Next(500);
 					s.LastTime = Now;
+					s.OpenInterest = 10000 + m_objRandom.Next(500000);
+					Depth(s);
 				}
 			}
 			m_objTimer = new Timer(delegate { Step(); }, null, 1000, 1000);
@@ -42,14 +44,32 @@ namespace QuoteServer
 					s.LastQty = 1 + m_objRandom.Next(500);
 					s.Volume += s.LastQty;
 					s.LastTime = Now;
+					s.OpenInterest = Math.Max(0, s.OpenInterest + m_objRandom.Next(-200, 201));
+					Depth(s);
 				}
 			}
+		}
+
+		// New quantities for the five best bids and offers, larger away from the last price.
+		static void Depth(Scrip f_objScrip)
+		{
+			for (int i = 0; i < 5; i++)
+			{
+				f_objScrip.BidQty[i] = (i + 1) * (10 + m_objRandom.Next(200));
+				f_objScrip.AskQty[i] = (i + 1) * (10 + m_objRandom.Next(200));
+			}
+		}
+
+		// The tick of a scrip's price: 5 units of its last decimal (one unit when it has none).
+		public static double Tick(Scrip f_objScrip)
+		{
+			return Math.Pow(10, -f_objScrip.Dec) * (f_objScrip.Dec > 0 ? 5 : 1);
 		}
 
 		// Rounds to a tick of 5 units of the scrip's last decimal (at least one unit).
 		public static double Round(Scrip f_objScrip, double f_dPrice)
 		{
-			double dUnit = Math.Pow(10, -f_objScrip.Dec) * (f_objScrip.Dec > 0 ? 5 : 1);
+			double dUnit = Tick(f_objScrip);
 			return Math.Round(Math.Round(f_dPrice / dUnit) * dUnit, f_objScrip.Dec);
 		}
 	}

@@ -1,0 +1,110 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Windows.Forms;
+using SOLRILIN;
+using Xunit;
+
+namespace SOLRILIN.Tests
+{
+	public class FeedTests
+	{
+		// The live price of a server scrip, and whether a shown price is within 1 % of it (prices move while the
+		// messages travel).
+		static bool NearServerPrice(string f_strShown, Func<QuoteServer.Scrip, bool> f_objScrip)
+		{
+			double dServer;
+			lock (QuoteServer.Market.Lock)
+				dServer = QuoteServer.Data.Scrips.First(f_objScrip).Ltp;
+			return Math.Abs(double.Parse(f_strShown, CultureInfo.InvariantCulture) - dServer) < dServer * 0.01;
+		}
+
+		// Market Watch on top, showing the first page of the DEFAULT profile.
+		static frmMarketWatch DefaultProfile()
+		{
+			QuoteServerFixture.Login("DEMO1", "pass");
+			Utilities.ShowForm("Market Watch");
+			frmMarketWatch objMarketWatch = AppConstants.fMarketWatch;
+			ComboBox cmbProfile = QuoteServerFixture.Field<ComboBox>(objMarketWatch, "cmbProfile");
+			cmbProfile.SelectedIndex = cmbProfile.Items.IndexOf("DEFAULT");
+			ComboBox cmbPg = QuoteServerFixture.Field<ComboBox>(objMarketWatch, "cmbPg");
+			if (cmbPg.SelectedIndex > 0)
+				cmbPg.SelectedIndex = 0;
+			return objMarketWatch;
+		}
+
+		static string Shown(Control f_objPanel, string f_strLabel)
+		{
+			return QuoteServerFixture.Field<Label>(f_objPanel, f_strLabel).Text;
+		}
+
+		[Fact]
+		public void WrongPasswordIsRefusedWithTheServersText()
+		{
+			QuoteServerFixture.Start();
+			frmLogin objLogin = QuoteServerFixture.LoginScreen();
+			string strUserId = AppConstants.m_strUserId, strPassword = AppConstants.m_strPassword;
+			try
+			{
+				AppConstants.m_strUserId = "DEMO1";
+				AppConstants.m_strPassword = "wrong";
+				Assert.True(new ProcessMessage().ConnectToLBSServer());
+				Assert.Equal("Invalid user id or password", objLogin.lblGenLabelStatusBar.LabelText);
+			}
+			finally
+			{
+				AppConstants.m_strUserId = strUserId;
+				AppConstants.m_strPassword = strPassword;
+			}
+		}
+
+		[Fact]
+		public void MarketWatchRowsAndIndexWatchShowTheLivePrices()
+		{
+			frmMarketWatch objMarketWatch = DefaultProfile();
+			// NSE equity comes in the normal format, MCX-SX equity only in LLF
+			string[] strTokens = { "4*1*2885:EQ:N:0", "34*3*5101:1:EQ:0" };
+			Func<string, MarketWatchPanel> row = f_strToken => objMarketWatch.paMarketWatchRows.FirstOrDefault(r => r.m_strScripToken == f_strToken);
+			Assert.True(QuoteServerFixture.WaitFor(() => strTokens.All(t => row(t) != null && Shown(row(t), "txtBR15") != "")
+				&& objMarketWatch.paIndexWatchRows.All(r => Shown(r, "lblIndexData") != "")));
+
+			foreach (string strToken in strTokens)
+			{
+				Assert.True(NearServerPrice(Shown(row(strToken), "txtBR15"), s => s.Seg + "*" + s.Inst + "*" + s.Key == strToken));
+			}
+			Assert.Equal(new[] { "SENSEX", "NIFTY", "MCX COMDEX", "SX40" }, objMarketWatch.paIndexWatchRows.Select(r => Shown(r, "lblIndexName")));
+			foreach (IndexWatchPanel objIndex in objMarketWatch.paIndexWatchRows)
+			{
+				string strFtCode = objIndex.m_strRecNo.Split(':')[0];
+				Assert.True(NearServerPrice(Shown(objIndex, "lblIndexData").Split('(')[0], s => s.Inst < 0 && s.Key.Split(':')[0] == strFtCode));
+			}
+		}
+
+		[Fact]
+		public void BestFiveShowsFiveLevelsAroundTheLastPrice()
+		{
+			frmMarketWatch objMarketWatch = DefaultProfile();
+			objMarketWatch.SelectRow("3*1*500325:0");
+			QuoteServerFixture.Invoke(objMarketWatch, "btnBestFive_Click", null, EventArgs.Empty);
+			frmBestFiveDetails objBestFive = AppConstants.fBestFiveDetails;
+			try
+			{
+				Func<string, double> price = f_strBox => double.Parse(QuoteServerFixture.Field<TextBox>(objBestFive, f_strBox).Text, CultureInfo.InvariantCulture);
+				Assert.True(QuoteServerFixture.WaitFor(() => QuoteServerFixture.Field<TextBox>(objBestFive, "txtSQ5").Text != ""));
+				for (int i = 1; i < 5; i++)
+				{
+					Assert.True(price("txtBP" + i) > price("txtBP" + (i + 1)));
+					Assert.True(price("txtSP" + i) < price("txtSP" + (i + 1)));
+					Assert.True(int.Parse(QuoteServerFixture.Field<TextBox>(objBestFive, "txtBQ" + i).Text) > 0);
+				}
+				Assert.True(price("txtBP1") < price("txtSP1"));
+				Assert.True(NearServerPrice(QuoteServerFixture.Field<Label>(objBestFive, "lblLTPValue").Text, s => s.Seg == 3 && s.Key == "500325:0"));
+			}
+			finally
+			{
+				QuoteServerFixture.Invoke(objBestFive, "btnClose_Click", null, EventArgs.Empty);
+			}
+			Assert.Null(AppConstants.fBestFiveDetails);
+		}
+	}
+}
