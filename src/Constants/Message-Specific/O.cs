@@ -297,7 +297,7 @@ namespace SOLRILIN.Constants
                     if (AppConstants.fBestFiveDetails != null)
                     {
                         string strToken = AppConstants.fMarketWatch.m_strSelectedScripToken;
-                        if (strToken.Equals(m_nSegId + "*" + m_nInstId + "*" + m_strKeyOfData))
+                        if (strToken.StartsWith(m_nSegId + "*" + m_nInstId + "*" + m_strKeyOfData))
                         {
                             AppConstants.fBestFiveDetails.SetOpenInterest(Utilities.GetQtyValue(m_nOpenInterest));
                         }

@@ -56,7 +56,7 @@ namespace SOLRILIN.Constants
 				if ((objMarketWatchData != null) && (AppConstants.fBestFiveDetails != null))
 				{
 					//Data is updated Here as BestFive Page Already Refreshed
-					if (AppConstants.fMarketWatch.m_strSelectedScripToken.Equals(m_nSegId + "*" + m_nInstId + "*" + m_strKeyOfData))
+					if (AppConstants.fMarketWatch.m_strSelectedScripToken.StartsWith(m_nSegId + "*" + m_nInstId + "*" + m_strKeyOfData))
 					{
 						AppConstants.fBestFiveDetails.SetOpenInterest(Utilities.GetQtyValue(m_nOpenInterest));							
 					}
@@ -448,7 +448,7 @@ namespace SOLRILIN.Constants
 					AppConstants.fMarketWatch.paMarketWatchRows[nRowIndex].DisplayMarketWatchData(objMarketWatchData);
 					if (AppConstants.fBestFiveDetails != null)
 					{
-						if (AppConstants.fMarketWatch.m_strSelectedScripToken.Equals(m_nSegId + "*" + m_nInstId + "*" + m_strKeyOfData))
+						if (AppConstants.fMarketWatch.m_strSelectedScripToken.StartsWith(m_nSegId + "*" + m_nInstId + "*" + m_strKeyOfData))
 						{
 							AppConstants.fBestFiveDetails.SetData(objMarketWatchData,Utilities.GetNetChangeValue(m_nClosePrice,m_nPreviousClosePrice,objMarketWatchData.PriceMultiplier,true),
 									 Utilities.GetPercentChangeValue(m_nClosePrice,m_nPreviousClosePrice,true),"","","","");
@@ -566,7 +566,7 @@ namespace SOLRILIN.Constants
 				if ((objMarketWatchData != null) && (AppConstants.fBestFiveDetails != null))
 				{
 					//Data is updated Here as BestFive Page Already Refreshed
-					if (AppConstants.fMarketWatch.m_strSelectedScripToken.Equals(m_nSegId + "*" + m_nInstId + "*" + m_strKeyOfData))
+					if (AppConstants.fMarketWatch.m_strSelectedScripToken.StartsWith(m_nSegId + "*" + m_nInstId + "*" + m_strKeyOfData))
 					{
 						AppConstants.fBestFiveDetails.SetOpenInterest(Utilities.GetQtyValue(m_nOpenInterest));							
 					}
