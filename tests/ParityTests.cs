@@ -47,7 +47,7 @@ namespace SOLRILIN.Tests
 		[Fact]
 		public void LiveBaseFuturePricesAndRateGiveTheGoldParity()
 		{
-			AppConstants.m_bAbnormalShutdown = false;
+			QuoteServerFixture.Login("DEMO1", "pass");
 			AppConstants.m_objProcessMessage.ProcessData("103|GOLD,1.5,10,0.5`GOLD SPOT$13^1^2^4001:GOLD:`GOLD FEB$2^1^0^2201:1:20250205:FUTCOM:0::0|");
 			AppConstants.fParityCalc = new frmParityCalc();
 			try
@@ -87,7 +87,6 @@ namespace SOLRILIN.Tests
 				AppConstants.fParityCalc = null;
 				AppConstants.fParityWatch = null;
 				AppConstants.m_strParityCurrencyKey = string.Empty;
-				AppConstants.m_bAbnormalShutdown = false;
 			}
 		}
 	}
