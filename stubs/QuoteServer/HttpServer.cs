@@ -36,8 +36,8 @@ namespace QuoteServer
 				Request objRequest = Read(objStream);
 				if (objRequest == null)
 					return;
-				string strType;
-				byte[] baBody = Pages.Answer(objRequest, out strType);
+				string strType = "image/png";
+				byte[] baBody = objRequest.Page == "Charts.aspx" ? Pages.ChartImage(objRequest) : Pages.Answer(objRequest, out strType);
 				string strHead = "HTTP/1.1 200 OK\r\nContent-Type: " + strType + "\r\nContent-Length: " + baBody.Length +
 					"\r\nConnection: close\r\n\r\n";
 				byte[] baHead = Encoding.ASCII.GetBytes(strHead);
