@@ -128,6 +128,7 @@ namespace SOLRILIN
 
             mnuItemMarketInfo.MenuItems.Add(mnuItemBSE30);
             mnuItemMarketInfo.MenuItems.Add(mnuItemNifty50);
+            mnuItemMarketInfo.MenuItems.Add(mnuItemAdminMessages);
             mnuItemMarketInfo.MenuItems.Add(mnuItemWorldIndices);
 
             mnuItemBSE30.Text = "BSE 30";
