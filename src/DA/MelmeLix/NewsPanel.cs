@@ -58,6 +58,7 @@ namespace SOLRILIN
 
 		private void lblMore_Click(object sender, System.EventArgs e)
 		{
+			OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, lblMore.Left, lblMore.Top, 0));
 		}
 
 		protected override void OnMouseDown(MouseEventArgs e)
