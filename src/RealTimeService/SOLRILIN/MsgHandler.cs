@@ -648,7 +648,7 @@ namespace SOLRILIN
 					Utilities.DisplayStatusBar (string.Empty);
 				}
 
-				if(AppConstants.fTextBoxForm != null)
+				if(AppConstants.fTextBoxForm != null && strHeaderValue.Equals ("130"))
 				{
 					AppConstants.fTextBoxForm.ShowData (strNews);
 				}
