@@ -200,6 +200,7 @@ namespace SOLRILIN {
             this.btn_AddToPMS.Size = new System.Drawing.Size(120, 16);
             this.btn_AddToPMS.Text = "Add to PMS";
             this.btn_AddToPMS.Click += new System.EventHandler(this.btn_AddToPMS_Click);
+            this.ClientSize = new System.Drawing.Size(240, 272);
             this.ControlBox = false;
             this.Controls.Add(this.btn_AddToPMS);
             this.Controls.Add(this.paInsurance);
@@ -448,6 +449,7 @@ namespace SOLRILIN {
             this.lblDate.Text = "Date";
             this.BackColor = System.Drawing.Color.LightYellow;
             this.ClientSize = new System.Drawing.Size(240, 182);
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
             this.ControlBox = false;
             this.Controls.Add(this.lblDateValue);
             this.Controls.Add(this.lblDate);

@@ -210,6 +210,7 @@ namespace SOLRILIN
 			// 
 			this.BackColor = System.Drawing.Color.LightYellow;
 			this.ClientSize = new System.Drawing.Size(240, 220);
+			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
 			this.ControlBox = false;
 			this.Controls.Add(this.lblMinAmtValue);
 			this.Controls.Add(this.lblOfferPriceValue);

@@ -180,6 +180,7 @@ namespace SOLRILIN
 			// 
 			this.BackColor = System.Drawing.Color.LightYellow;
 			this.ClientSize = new System.Drawing.Size(240, 182);
+			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
 			this.ControlBox = false;
 			this.Controls.Add(this.lblOpenPriceValue);
 			this.Controls.Add(this.lblOpenPrice);

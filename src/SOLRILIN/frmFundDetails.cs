@@ -97,6 +97,7 @@ namespace SOLRILIN
 			this.lblScemeName.Text = "Name";
 			this.BackColor = System.Drawing.Color.LightYellow;
 			this.ClientSize = new System.Drawing.Size(240, 158);
+			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
 			this.ControlBox = false;
 			this.Controls.Add(this.lblScemeName);
 			this.Controls.Add(this.panel1);

@@ -186,6 +186,7 @@ namespace SOLRILIN
             // 
             this.BackColor = System.Drawing.Color.LightYellow;
             this.ClientSize = new System.Drawing.Size(240, 182);
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
             this.ControlBox = false;
             this.Controls.Add(this.lblLUTValue);
             this.Controls.Add(this.lblLUT);

@@ -282,6 +282,7 @@ namespace SOLRILIN
 			// 
 			// frmMutualFund
 			// 
+			this.ClientSize = new System.Drawing.Size(240, 272);
 			this.ControlBox = false;
 			this.Controls.Add(this.btn_AddToPMS);
 			this.Controls.Add(this.btnSearch);

@@ -319,6 +319,7 @@ namespace SOLRILIN
 			this.label1.Location = new System.Drawing.Point(129, 186);
 			this.label1.Size = new System.Drawing.Size(24, 18);
 			this.label1.Text = "Pg";
+			this.ClientSize = new System.Drawing.Size(240, 272);
 			this.ControlBox = false;
 			this.Controls.Add(this.chPage);
 			this.Controls.Add(this.label1);

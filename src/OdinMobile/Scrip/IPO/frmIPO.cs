@@ -248,6 +248,7 @@ namespace SOLRILIN
             //
             // Form frmIPO
             //
+            this.ClientSize = new System.Drawing.Size(240, 272);
             this.ControlBox = false;
             this.Controls.Add(this.chPage);
             this.Controls.Add(this.lblPg);

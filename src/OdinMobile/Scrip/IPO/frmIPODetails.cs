@@ -159,6 +159,7 @@ namespace SOLRILIN
 			// 
 			this.BackColor = System.Drawing.Color.LightYellow;
 			this.ClientSize = new System.Drawing.Size(240, 158);
+			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
 			this.ControlBox = false;
 			this.Controls.Add(this.panel1);
 			this.Controls.Add(this.lblIssueSizeValue);
