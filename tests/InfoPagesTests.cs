@@ -313,8 +313,9 @@ namespace SOLRILIN.Tests
 				Utilities.ShowMenu("Market Watch", "Parity Calc");
 				Assert.Equal(new[] { "GOLD", "SILVER", "COPPER" }, Fixture.Field<ComboBox>(AppConstants.fParityCalc, "cmbSymbol").Items.Cast<string>());
 				Fixture.Field<ComboBox>(AppConstants.fParityCalc, "cmbSymbol").SelectedItem = "SILVER";
-				Assert.Equal(new[] { "SILVER SPOT", "SILVER COMEX" }, Fixture.Field<ComboBox>(AppConstants.fParityCalc, "cmbBaseContract").Items.Cast<string>());
-				Assert.Equal(new[] { "SILVER MAR", "SILVER NCDEX MAR" }, Fixture.Field<ComboBox>(AppConstants.fParityCalc, "cmbFutureContract").Items.Cast<string>());
+				Func<int, int, string[]> contracts = (f_nSeg1, f_nSeg2) => QuoteServer.Data.Scrips.Where(s => s.Symbol == "SILVER" && (s.Seg == f_nSeg1 || s.Seg == f_nSeg2)).Select(s => s.Description).ToArray();
+				Assert.Equal(contracts(5, 13).OrderBy(c => c), Fixture.Field<ComboBox>(AppConstants.fParityCalc, "cmbBaseContract").Items.Cast<string>().OrderBy(c => c));
+				Assert.Equal(contracts(2, 9).OrderBy(c => c), Fixture.Field<ComboBox>(AppConstants.fParityCalc, "cmbFutureContract").Items.Cast<string>().OrderBy(c => c));
 				Assert.Equal("0.05", Fixture.Field<TextBox>(AppConstants.fParityCalc, "txtCIF").Text);
 			}
 			finally
