@@ -24,17 +24,7 @@ namespace SOLRILIN.Tests
 				else if (objField is long) objWriter.Write(IPAddress.HostToNetworkOrder((long)objField));
 				else objWriter.Write((byte[])objField);
 			}
-			MemoryStream objMessage = new MemoryStream();
-			BinaryWriter objHeader = new BinaryWriter(objMessage);
-			objHeader.Write(IPAddress.HostToNetworkOrder(f_nSegment));
-			objHeader.Write(IPAddress.HostToNetworkOrder((short)1));
-			objHeader.Write(IPAddress.HostToNetworkOrder(f_nInstrument));
-			objHeader.Write(IPAddress.HostToNetworkOrder(f_nMsgCode));
-			objHeader.Write(IPAddress.HostToNetworkOrder(0));
-			objHeader.Write(new byte[12]);
-			objHeader.Write(IPAddress.HostToNetworkOrder(34 + (int)objBody.Length));
-			objHeader.Write(objBody.ToArray());
-			return objMessage.ToArray();
+			return QuoteServer.Frame.Message(f_nSegment, f_nInstrument, f_nMsgCode, objBody.ToArray());
 		}
 
 		static byte[] Text(string f_strText, int f_nSize)
