@@ -39,6 +39,8 @@ namespace QuoteServer
 	{
 		public List<Profile> Profiles = new List<Profile>();
 		public int DefaultProfile = 1;
+		public List<Alert> Alerts = new List<Alert>();
+		public List<Holding> Holdings = new List<Holding>();
 	}
 
 	public static class Data

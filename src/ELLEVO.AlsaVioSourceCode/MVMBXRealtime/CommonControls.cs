@@ -500,6 +500,7 @@ namespace SOLRILIN
             this.lblScripName.Location = new System.Drawing.Point(1, 0);
             this.lblScripName.Size = new System.Drawing.Size(239, 15);
             this.lblScripName.Font = new Font("Tahoma", 8.25f, FontStyle.Regular);
+            this.lblScripName.MouseDown += delegate(object sender, MouseEventArgs e) { OnMouseDown(e); };
         }
         #endregion
         public void Clear()
@@ -546,6 +547,7 @@ namespace SOLRILIN
             this.lblScripName.Location = new System.Drawing.Point(1, 0);
             this.lblScripName.Size = new System.Drawing.Size(239, 15);
             this.lblScripName.Font = new Font("Tahoma", 8.25f, FontStyle.Regular);
+            this.lblScripName.MouseDown += delegate(object sender, MouseEventArgs e) { OnMouseDown(e); };
         }
         #endregion
         public void Clear()

@@ -324,6 +324,7 @@ namespace SOLRILIN
 				if(arrResponse.Length >= 2)
 				{
 					// process profiles & generate request
+					AppConstants.m_objProfileList.m_ProfileList.Clear();
 					ProcessProfileResponse(arrResponse[nPROFILES]);
 					// Process Alerts
 					ProcessAlertResponse(arrResponse[nALERTS]);
