@@ -61,7 +61,7 @@ namespace QuoteServer
 		public static string CfrmRemoveScripPage(Request f_objRequest)
 		{
 			Profile objProfile = Data.State(f_objRequest["67"]).Profiles.First(p => p.Name == f_objRequest["83"].Trim());
-			if (objProfile.Scrips.RemoveAll(s => s.Seg.ToString() == f_objRequest["1"].Trim() && s.Key == f_objRequest["28"].Trim()) == 0)
+			if (objProfile.Scrips.RemoveAll(s => s.Seg == int.Parse(f_objRequest["1"]) && s.Inst == int.Parse(f_objRequest["29"]) && s.Key == f_objRequest["28"].Trim()) == 0)
 				return "300|19=Scrip not in profile|36=0";
 			return "300|19=Scrip removed from profile|36=1";
 		}
