@@ -26,9 +26,10 @@ namespace SOLRILIN.Tests
 							Description = "ZZTEST" + n.ToString("00") + " EQ", InstName = "EQUITY", Series = "EQ", Expiry = "", Strike = "", OptType = "", BasePrice = 100 + n });
 		}
 
-		// Logs in afresh from the login screen.
+		// Logs in afresh from the login screen, the sockets closed as after a log-off.
 		static void Relogin()
 		{
+			AppConstants.m_objProcessMessage.CloseSocket();
 			AppConstants.m_bLoggedIn = false;
 			Login("DEMO1", "pass");
 		}
@@ -71,10 +72,12 @@ namespace SOLRILIN.Tests
 			Assert.Contains(Alerts(() => Invoke(objLogin, "btnOK_Click", null, EventArgs.Empty)), a => a.Contains("Enter User Id."));
 			Assert.False(AppConstants.m_bSentLoginRequest);
 
+			string strSession = AppConstants.m_strSessionId;
 			Relogin();
 			Assert.True(AppConstants.fMarketWatch.Visible);
+			Assert.NotEqual(strSession, AppConstants.m_strSessionId);
 			Assert.Equal(QuoteServer.Pages.Sessions["DEMO1"], AppConstants.m_strSessionId);
-			Assert.Equal(new[] { "RELIANCE EQ", "INFY EQ", "RELIANCE" },
+			Assert.Equal(State.Profiles.Single(p => p.Name == "DEFAULT").Scrips.Select(s => s.Description),
 				AppConstants.m_objProfileList.getProfile("DEFAULT").getTagData().Select(t => t.m_strScripDesc));
 		}
 
@@ -206,15 +209,16 @@ namespace SOLRILIN.Tests
 			Invoke(f_objAlerts, "btnRemove_Click", null, EventArgs.Empty);
 		}
 
+		// A price the feed never reaches, so that no alert fires.
 		[Fact]
 		public void AlertIsAddedListedAndRemoved()
 		{
 			Login("DEMO1", "pass");
-			frmAlertProfile objAlerts = AddAlert("2000.5");
-			Assert.Equal(new[] { "RELIANCE EQ LTP > 2000.50" }, AlertRows(objAlerts));
-			Assert.Equal("4$1$2885:EQ:N:0^2^RELIANCE EQ$10$200050", State.Alerts.Single().Record);
+			frmAlertProfile objAlerts = AddAlert("99999.5");
+			Assert.Equal(new[] { "RELIANCE EQ LTP > 99999.50" }, AlertRows(objAlerts));
+			Assert.Equal("4$1$2885:EQ:N:0^2^RELIANCE EQ$10$9999950", State.Alerts.Single().Record);
 
-			RemoveAlert(objAlerts, "RELIANCE EQ LTP > 2000.50");
+			RemoveAlert(objAlerts, "RELIANCE EQ LTP > 99999.50");
 			Assert.Empty(AlertRows(objAlerts));
 			Assert.Empty(State.Alerts);
 			Assert.Equal(0, ProcessMessage.m_profilelist.getNoOfAlerts());
@@ -282,7 +286,7 @@ namespace SOLRILIN.Tests
 				AppConstants.fPMS = null;
 				Relogin();
 			}
-			Assert.Equal(3, AppConstants.m_objProfileList.getProfile("DEFAULT").getTagData().Length);
+			Assert.Equal(State.Profiles.Single(p => p.Name == "DEFAULT").Scrips.Count, AppConstants.m_objProfileList.getProfile("DEFAULT").getTagData().Length);
 		}
 	}
 }

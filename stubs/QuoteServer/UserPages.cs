@@ -37,7 +37,7 @@ namespace QuoteServer
 			return "44|19=" + objState.DefaultProfile + "|" + sbProfiles + "|" + Market.Now + string.Concat(objState.Alerts.Select(a => "_" + a.Record));
 		}
 
-		// 301: the scrips of keys 28 (joined by '$') added to the profile named 83, made first when there is none;
+		// 301: the scrips of keys 28 (joined by '$') added to the profile named 83, created when there is none;
 		// tag 36 = the profile id, element [3] = the scrips added.
 		public static string CfrmAddScripPage(Request f_objRequest)
 		{
