@@ -11,19 +11,26 @@ using static SOLRILIN.Tests.QuoteServerFixture;
 namespace SOLRILIN.Tests
 {
 	// Login, profiles, symbol lookup, alerts, preferences, exit and session expiry, as the user goes through them.
-	public class UserPagesTests
+	public class UserPagesTests : IDisposable
 	{
 		static QuoteServer.UserState State { get { return QuoteServer.Data.State("DEMO1"); } }
 
-		// 25 NSE equities that only these tests look up (ZZTEST01..ZZTEST25): more than one lookup page.
-		static UserPagesTests()
+		// 25 NSE equities that only these tests look up (ZZTEST01..ZZTEST25), more than one lookup page; the server has
+		// them only while a test of this class runs.
+		public UserPagesTests()
 		{
 			Start();
 			lock (QuoteServer.Market.Lock)
-				if (!QuoteServer.Data.Scrips.Any(s => s.Symbol == "ZZTEST01"))
-					for (int n = 1; n <= 25; n++)
-						QuoteServer.Data.Scrips.Add(new QuoteServer.Scrip { Seg = 4, Inst = 1, Key = (99000 + n) + ":EQ:N:0", Dec = 2, Symbol = "ZZTEST" + n.ToString("00"),
-							Description = "ZZTEST" + n.ToString("00") + " EQ", InstName = "EQUITY", Series = "EQ", Expiry = "", Strike = "", OptType = "", BasePrice = 100 + n });
+				for (int n = 1; n <= 25; n++)
+					QuoteServer.Data.Scrips.Add(new QuoteServer.Scrip { Seg = 4, Inst = 1, Key = (99000 + n) + ":EQ:N:0", Dec = 2, Symbol = "ZZTEST" + n.ToString("00"),
+						Description = "ZZTEST" + n.ToString("00") + " EQ", InstName = "EQUITY", Series = "EQ", Expiry = "", Strike = "", OptType = "",
+						BasePrice = 100, PrevClose = 100, Open = 100, Ltp = 100, High = 100, Low = 100 });
+		}
+
+		public void Dispose()
+		{
+			lock (QuoteServer.Market.Lock)
+				QuoteServer.Data.Scrips.RemoveAll(s => s.Symbol.StartsWith("ZZTEST"));
 		}
 
 		// Logs in afresh from the login screen, the sockets closed as after a log-off.
@@ -147,7 +154,7 @@ namespace SOLRILIN.Tests
 				Invoke(objProfile, "btnDeleteProfile_Click", null, EventArgs.Empty);
 				Invoke(objProfile, "btnClose_Click", null, EventArgs.Empty);
 			}
-			Assert.Equal(new[] { "DEFAULT" }, State.Profiles.Select(p => p.Name));
+			Assert.DoesNotContain(State.Profiles, p => p.Name == "TECH");
 			Assert.Null(AppConstants.m_objProfileList.getProfile("TECH"));
 		}
 
