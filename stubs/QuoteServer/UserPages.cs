@@ -135,7 +135,7 @@ namespace QuoteServer
 		const int LookupPageSize = 20;
 
 		// 126: the scrips of segment 1 and instrument 29 whose instrument name (43), code or series (32), symbol start (31),
-		// expiry (33), strike (34) and option type (35) are those given; page 39 of them.
+		// expiry (33), strike (34, held in hundredths as in the keys) and option type (35) are those given; page 39 of them.
 		public static string SymbolLookUp(Request f_objRequest)
 		{
 			string[] strCodes = f_objRequest.Tags.Where(t => t.Key == "32").Select(t => t.Value.Trim()).ToArray();
@@ -143,7 +143,7 @@ namespace QuoteServer
 				&& Matches(f_objRequest["43"], s.InstName) && s.Symbol.StartsWith(f_objRequest["31"].Trim(), StringComparison.OrdinalIgnoreCase)
 				&& strCodes.All(c => c == s.Series || c == s.Key.Split(':')[0])
 				&& (f_objRequest["33"].Trim() == "" || Date(f_objRequest["33"]) == Date(s.Expiry))
-				&& (f_objRequest["34"].Trim() == "" || Number(f_objRequest["34"]) == Number(s.Strike))
+				&& (f_objRequest["34"].Trim() == "" || Number(f_objRequest["34"]) * 100 == Number(s.Strike))
 				&& Matches(f_objRequest["35"], s.OptType)).ToList();
 			int nPages = (lstFound.Count + LookupPageSize - 1) / LookupPageSize;
 			int nPage = Math.Max(1, Math.Min(nPages, int.Parse(f_objRequest["39"])));
