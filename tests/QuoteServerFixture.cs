@@ -25,6 +25,7 @@ namespace SOLRILIN.Tests
 				m_nHttp = FreePort();
 				QuoteServer.Program.Start(m_nLbs, nSbs, m_nHttp);
 				ServicePointManager.DefaultConnectionLimit = 10;
+				Application.ThreadException += (s, e) => Console.WriteLine(e.Exception);
 				Utilities.ReadSettings();
 			}
 			AppConstants.m_strLBSDNSAddress = "127.0.0.1";
@@ -78,19 +79,25 @@ namespace SOLRILIN.Tests
 			return f_objForm.GetType().GetMethod(f_strMethod, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(f_objForm, f_objArgs);
 		}
 
-		// Runs the action and closes each message box (AppConstants.ShowAlert) that it opens; returns their texts.
-		public static List<string> Alerts(Action f_objAction)
+		// Runs the action and answers each message box (AppConstants.ShowAlert, confirmations) that it opens with the
+		// button of that text, or closes it; returns their texts.
+		public static List<string> Alerts(Action f_objAction, string f_strButton = null)
 		{
 			List<string> objTexts = new List<string>();
 			Timer objTimer = new Timer { Interval = 100 };
 			objTimer.Tick += delegate
 			{
-				foreach (Form objForm in new List<Form>(Application.OpenForms.Cast<Form>()))
-					if (objForm.GetType().Name.Contains("MessageBox"))
-					{
-						objTexts.Add(string.Join(" ", objForm.Controls.Cast<Control>().Select(c => c.Text).Concat(new[] { Field<string>(objForm, "msgbox_text") })));
+				foreach (Form objForm in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList())
+				{
+					Button objButton = objForm.Controls.OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == f_strButton);
+					if (f_strButton != null && objButton == null)
+						continue;
+					objTexts.Add(Field<string>(objForm, "msgbox_text"));
+					if (objButton != null)
+						objButton.PerformClick();
+					else
 						objForm.Close();
-					}
+				}
 			};
 			objTimer.Start();
 			try { f_objAction(); }

@@ -158,20 +158,6 @@ namespace SOLRILIN.Tests
 			Assert.Null(AppConstants.m_objProfileList.getProfile("TECH"));
 		}
 
-		// Runs the action, answering each message box it opens with the button of that text.
-		static void Answer(string f_strButton, Action f_objAction)
-		{
-			Timer objTimer = new Timer { Interval = 100 };
-			objTimer.Tick += delegate
-			{
-				foreach (Form objForm in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList())
-					objForm.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == f_strButton).PerformClick();
-			};
-			objTimer.Start();
-			try { f_objAction(); }
-			finally { objTimer.Dispose(); }
-		}
-
 		[Fact]
 		public void ExitSendsTheLogOff()
 		{
@@ -181,7 +167,7 @@ namespace SOLRILIN.Tests
 			objFirst.FormClosing += objKeepOpen;
 			try
 			{
-				Answer("Yes", () => Utilities.ShowMenu("Market Watch", "Exit"));
+				Alerts(() => Utilities.ShowMenu("Market Watch", "Exit"), "Yes");
 				Assert.False(QuoteServer.Pages.Sessions.ContainsKey("DEMO1"));
 				Assert.False(AppConstants.m_bOnlineLogin);
 			}
