@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -222,17 +223,24 @@ namespace SOLRILIN.Tests
 		public void AlertMetByTheFeedFiresIntoAlertsHistory()
 		{
 			Login("DEMO1", "pass");
-			frmAlertProfile objAlerts = AddAlert("1");
-			try
+			string strHistory = null;
+			// the alert fires on every quote until it is removed: each message box is closed
+			List<string> objShown = Alerts(() =>
 			{
-				Assert.Contains(Alerts(() => WaitFor(() => ProcessMessage.m_profilelist.getAlertHistory() != "")), a => a.Contains("Alert generated, RELIANCE EQ LTP > 1.00"));
-				Utilities.ShowMenu("Alerts", "Alerts History");
-				Assert.Contains("Alert generated, RELIANCE EQ LTP > 1.00", Field<TextBox>(AppConstants.fTextBoxForm, "txtbox").Text);
-			}
-			finally
-			{
-				RemoveAlert(objAlerts, "RELIANCE EQ LTP > 1.00");
-			}
+				frmAlertProfile objAlerts = AddAlert("1");
+				try
+				{
+					WaitFor(() => ProcessMessage.m_profilelist.getAlertHistory() != "");
+					Utilities.ShowMenu("Alerts", "Alerts History");
+					strHistory = Field<TextBox>(AppConstants.fTextBoxForm, "txtbox").Text;
+				}
+				finally
+				{
+					RemoveAlert(objAlerts, "RELIANCE EQ LTP > 1.00");
+				}
+			});
+			Assert.Contains(objShown, a => a.Contains("Alert generated, RELIANCE EQ LTP > 1.00"));
+			Assert.Contains("Alert generated, RELIANCE EQ LTP > 1.00", strHistory);
 		}
 
 		[Fact]
