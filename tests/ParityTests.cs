@@ -38,6 +38,7 @@ namespace SOLRILIN.Tests
 		public void LiveBaseFuturePricesAndRateGiveTheGoldParity()
 		{
 			QuoteServerFixture.Login("DEMO1", "pass");
+			ProcessMessage.m_Paritylist = new ParityList();
 			AppConstants.m_objProcessMessage.ProcessData("103|GOLD,1.5,10,0.5`GOLD SPOT$13^1^2^4001:GOLD:`GOLD FEB$2^1^0^2201:1:20250205:FUTCOM:0::0|");
 			AppConstants.fParityCalc = new frmParityCalc();
 			try
