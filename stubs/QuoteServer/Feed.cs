@@ -269,7 +269,9 @@ namespace QuoteServer
 			int nSeg = Frame.Int32(f_baRequest, 0), nCode = Frame.Int32(f_baRequest, 10), nFtCode = Frame.Int32(f_baRequest, 40);
 			int nType = m_nBestFiveCodes.Contains(nCode) || m_nBestFiveCodes.Contains(nCode - 1) ? 1 : 0;
 			bool bStart = m_nTouchlineCodes.Contains(nCode) || m_nBestFiveCodes.Contains(nCode);
-			Scrip objScrip = Data.Scrips.FirstOrDefault(s => s.Seg == nSeg && s.Key.Split(':')[0] == nFtCode.ToString());
+			Scrip objScrip;
+			lock (Market.Lock)
+				objScrip = Data.Scrips.FirstOrDefault(s => s.Seg == nSeg && s.Key.Split(':')[0] == nFtCode.ToString());
 			if (objScrip == null || (!bStart && nType == 0 && !m_nTouchlineCodes.Contains(nCode - 1)))
 				return;
 			Subscriptions objSubscriptions;
