@@ -225,7 +225,8 @@ namespace SOLRILIN {
             Insurance objInsurance = new Insurance();
             objInsurance = (Insurance)ProcessMessage.m_insurancelist.GetData(m_strSelectedIndexCode);
             frmInsuranceDetails frmPopupInsurance = new frmInsuranceDetails();
-            frmPopupInsurance.TopLevel = false; frmPopupInsurance.Parent = this;
+            frmPopupInsurance.TopLevel = false;
+            frmPopupInsurance.Parent = this;
             frmPopupInsurance.Top = 80;
             frmPopupInsurance.Height = 190;
             frmPopupInsurance.SetData(objInsurance);

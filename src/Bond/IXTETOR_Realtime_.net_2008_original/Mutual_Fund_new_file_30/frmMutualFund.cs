@@ -313,7 +313,8 @@ namespace SOLRILIN
 			MutualFund				objMutualFund = new MutualFund();
 			objMutualFund = (MutualFund)(ProcessMessage.m_mutualfundlist.GetData(this.m_strSelectedIndexCode));			
 			frmMutualFundDetails frmfMutualFund = new frmMutualFundDetails();
-			frmfMutualFund.TopLevel = false; frmfMutualFund.Parent = this;
+			frmfMutualFund.TopLevel = false;
+			frmfMutualFund.Parent= this;
 			frmfMutualFund.Top=35;
 			frmfMutualFund.Height = 220;
 			
@@ -333,7 +334,8 @@ namespace SOLRILIN
 			else if(this.cmbMutualFund.Text.Trim().Equals("AUM Report"))
 			{
 				frmFundDetails objMutualFundDetails = new frmFundDetails();
-				objMutualFundDetails.TopLevel = false; objMutualFundDetails.Parent = this;
+				objMutualFundDetails.TopLevel = false;
+				objMutualFundDetails.Parent= this;
 				objMutualFundDetails.Top=110;
 				objMutualFundDetails.Height = 160;
 				objMutualFundDetails.SetData(objMutualFund);

@@ -395,7 +395,8 @@ namespace SOLRILIN
 				strData[nCnt] = objIndexInfo.m_strLUT;
 
 				frmIndexInfoDialog fIndexInfoDialog = new frmIndexInfoDialog();
-				fIndexInfoDialog.TopLevel = false; fIndexInfoDialog.Parent = this;
+				fIndexInfoDialog.TopLevel = false;
+				fIndexInfoDialog.Parent=this;
 				fIndexInfoDialog.Top=85;
 				fIndexInfoDialog.Height=185;
 				fIndexInfoDialog.SetData(strData);
@@ -421,7 +422,8 @@ namespace SOLRILIN
 				strData[nCnt] = objIndexInfo.m_strLowPrice;
 
 				frmWorldIndexDetails fWorldIndexDetails = new frmWorldIndexDetails();
-				fWorldIndexDetails.TopLevel = false; fWorldIndexDetails.Parent = this;
+				fWorldIndexDetails.TopLevel = false;
+				fWorldIndexDetails.Parent=this;
 				fWorldIndexDetails.Top=85;
 				fWorldIndexDetails.Height=185;
 				fWorldIndexDetails.SetData(strData);

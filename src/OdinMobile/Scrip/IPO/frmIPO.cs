@@ -282,7 +282,8 @@ namespace SOLRILIN
 			l_objIPO = (IPO)ProcessMessage.m_ipolist.GetData(m_strSelectedIndexCode);
 			
 			frmIPODetails l_objfrmIPODetails = new frmIPODetails();
-			l_objfrmIPODetails.TopLevel = false; l_objfrmIPODetails.Parent = this;
+			l_objfrmIPODetails.TopLevel = false;
+			l_objfrmIPODetails.Parent = this;
 			l_objfrmIPODetails.Top = 105;
 			l_objfrmIPODetails.Height = 170;
 			l_objfrmIPODetails.SetData(l_objIPO);
