@@ -43,6 +43,7 @@ namespace SOLRILIN
 			this.lblInsuranceName.Location = new System.Drawing.Point(5, 0);
 			this.lblInsuranceName.Size = new System.Drawing.Size(230, 14);
 			this.lblInsuranceName.Font = new System.Drawing.Font("Tahoma", 8.25f, System.Drawing.FontStyle.Bold);
+			this.lblInsuranceName.MouseDown += delegate(object sender, MouseEventArgs e) { OnMouseDown(e); };
 		}
 		
 		public void Clear()

@@ -43,6 +43,7 @@ namespace SOLRILIN
 			this.lblMutualFundName.Location = new System.Drawing.Point(5, 0);
 			this.lblMutualFundName.Size = new System.Drawing.Size(230, 14);
 			this.lblMutualFundName.Font = new System.Drawing.Font("Tahoma", 8.25f, System.Drawing.FontStyle.Bold);
+			this.lblMutualFundName.MouseDown += delegate(object sender, MouseEventArgs e) { OnMouseDown(e); };
 		}
 		
 		public void Clear()

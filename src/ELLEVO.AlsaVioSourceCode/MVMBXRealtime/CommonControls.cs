@@ -46,36 +46,43 @@ namespace SOLRILIN
             txtSec1.ForeColor = Color.DarkGreen;
             this.txtSec1.Location = new System.Drawing.Point(1, 2);
             this.txtSec1.Size = new System.Drawing.Size(191, 14);
+            this.txtSec1.MouseDown += delegate(object sender, MouseEventArgs e) { OnMouseDown(e); };
 
             txtSecLUT1.Font = new Font("Tahoma", 7.5f, FontStyle.Regular);
             this.txtSecLUT1.Location = new System.Drawing.Point(192, 2);
             this.txtSecLUT1.Size = new System.Drawing.Size(48, 14);
             this.txtSecLUT1.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.txtSecLUT1.MouseDown += delegate(object sender, MouseEventArgs e) { OnMouseDown(e); };
 
             txtBR11.Font = new Font("Tahoma", 7.5f, FontStyle.Regular);
             this.txtBR11.Location = new System.Drawing.Point(1, 15);
             this.txtBR11.Size = new System.Drawing.Size(48, 13);
             this.txtBR11.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.txtBR11.MouseDown += delegate(object sender, MouseEventArgs e) { OnMouseDown(e); };
 
             txtBR12.Font = new Font("Tahoma", 7.5f, FontStyle.Regular);
             this.txtBR12.Location = new System.Drawing.Point(48, 15);
             this.txtBR12.Size = new System.Drawing.Size(48, 13);
             this.txtBR12.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.txtBR12.MouseDown += delegate(object sender, MouseEventArgs e) { OnMouseDown(e); };
 
             txtBR13.Font = new Font("Tahoma", 7.5f, FontStyle.Regular);
             this.txtBR13.Location = new System.Drawing.Point(96, 15);
             this.txtBR13.Size = new System.Drawing.Size(48, 13);
             this.txtBR13.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.txtBR13.MouseDown += delegate(object sender, MouseEventArgs e) { OnMouseDown(e); };
 
             txtBR14.Font = new Font("Tahoma", 7.5f, FontStyle.Regular);
             this.txtBR14.Location = new System.Drawing.Point(144, 15);
             this.txtBR14.Size = new System.Drawing.Size(48, 13);
             this.txtBR14.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.txtBR14.MouseDown += delegate(object sender, MouseEventArgs e) { OnMouseDown(e); };
 
             txtBR15.Font = new Font("Tahoma", 7.5f, FontStyle.Regular);
             this.txtBR15.Location = new System.Drawing.Point(192, 15);
             this.txtBR15.Size = new System.Drawing.Size(48, 13);
             this.txtBR15.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.txtBR15.MouseDown += delegate(object sender, MouseEventArgs e) { OnMouseDown(e); };
         }
         #endregion
         public void Clear()
