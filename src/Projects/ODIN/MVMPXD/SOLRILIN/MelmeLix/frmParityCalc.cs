@@ -386,6 +386,7 @@ namespace SOLRILIN
 			}
 			Close();
 			AppConstants.fParityCalc = null;
+			Utilities.ShowForm("Market Watch");
 		}
 		
 		void ImgBtnConnectionStatus_Click(object sender, System.EventArgs e)
