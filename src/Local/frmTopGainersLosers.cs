@@ -141,6 +141,7 @@ namespace SOLRILIN
 			this.lblHeading.Size = new System.Drawing.Size(224, 16);
 			this.lblHeading.TextAlign= System.Drawing.ContentAlignment.TopRight;
 
+			this.ClientSize = new System.Drawing.Size(240, 272);
 			this.ControlBox = false;
 			this.Controls.Add(this.lblHeading);
 			this.Controls.Add(this.txtChange);

@@ -235,6 +235,7 @@ namespace SOLRILIN
             this.btnModify.Size = new System.Drawing.Size(47, 16);
             this.btnModify.Text = "Modify";
 			this.btnModify.Click += new System.EventHandler(this.btnModify_Click);
+            this.ClientSize = new System.Drawing.Size(240, 272);
             this.ControlBox = false;
                         
             this.Controls.Add(this.btnModify);

@@ -139,6 +139,7 @@ namespace SOLRILIN
 			lblHeading.Location = new System.Drawing.Point(8, 2);
 			lblHeading.Size = new System.Drawing.Size(224, 16);
 			lblHeading.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+			this.ClientSize = new System.Drawing.Size(240, 272);
 			this.ControlBox = false;
 			this.Controls.Add(lblHeading);
 			this.Controls.Add(txtChange);

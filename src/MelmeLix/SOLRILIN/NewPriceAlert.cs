@@ -146,6 +146,7 @@ namespace SOLRILIN
 			// frmNewPriceAlert
 			// 
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+			this.ClientSize = new System.Drawing.Size(240, 272);
 			this.ControlBox = false;
 			this.Controls.Add(this.lblStatus);
 			this.Controls.Add(this.btnAdd);

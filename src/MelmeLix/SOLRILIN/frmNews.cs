@@ -76,6 +76,7 @@ namespace SOLRILIN
 			this.paNews.BackColor = System.Drawing.SystemColors.Control;
 			this.paNews.Location = new System.Drawing.Point(1, 1);
 			this.paNews.Size = new System.Drawing.Size(223, 400);
+			this.ClientSize = new System.Drawing.Size(240, 272);
 			this.ControlBox = false;
 			this.Controls.Add(this.paNewsPanel);
 			this.Text = "TickerNews ";

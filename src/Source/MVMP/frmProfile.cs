@@ -348,6 +348,7 @@ namespace SOLRILIN
 			this.btnSetAlert.Size = new System.Drawing.Size(53, 16);
 			this.btnSetAlert.Text = "Alert";
 			this.btnSetAlert.Click += new System.EventHandler(this.btnSetAlert_Click);
+			this.ClientSize = new System.Drawing.Size(240, 272);
 			this.ControlBox = false;
 			this.Controls.Add(this.btnSetAlert);
 			this.Controls.Add(this.btnSave);

@@ -371,6 +371,7 @@ namespace SOLRILIN
             this.lblSymbol.Location = new System.Drawing.Point(3, 11);
             this.lblSymbol.Size = new System.Drawing.Size(88, 16);
             this.lblSymbol.Text = "Symbol";
+            this.ClientSize = new System.Drawing.Size(240, 272);
             this.ControlBox = false;
             this.Controls.Add(this.panel1);
             this.Text = "Parity Calc";
