@@ -62,7 +62,7 @@ namespace SOLRILIN
 			// 
 			this.lblIndicator.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
 			this.lblIndicator.Location = new System.Drawing.Point(15, 20);
-			this.lblIndicator.Size = new System.Drawing.Size(198, 11);
+			this.lblIndicator.Size = new System.Drawing.Size(198, 12);
 			this.lblIndicator.Text = "Indicators";
 			// 
 			// lblPeriod

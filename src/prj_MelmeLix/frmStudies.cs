@@ -127,7 +127,7 @@ namespace SOLRILIN
 			// 
 			this.lblStudies.Font = new System.Drawing.Font("Tahoma", 8.25F, ((System.Drawing.FontStyle)(System.Drawing.FontStyle.Bold)));
 			this.lblStudies.Location = new System.Drawing.Point(16, 16);
-			this.lblStudies.Size = new System.Drawing.Size(198, 11);
+			this.lblStudies.Size = new System.Drawing.Size(198, 12);
 			this.lblStudies.Text = "Studies";
 
 			// 

@@ -214,78 +214,78 @@ namespace SOLRILIN
 			// 
 			this.lblClose.Font = new System.Drawing.Font("Arial", 7.5F, System.Drawing.FontStyle.Bold);
 			this.lblClose.Location = new System.Drawing.Point(172, 0);
-			this.lblClose.Size = new System.Drawing.Size(12, 10);
+			this.lblClose.Size = new System.Drawing.Size(12, 11);
 			this.lblClose.Text = "C";
 			// 
 			// lblVolValue
 			// 
 			this.lblVolValue.Font = new System.Drawing.Font("Arial", 7.5F);
 			this.lblVolValue.Location = new System.Drawing.Point(27, 0);
-			this.lblVolValue.Size = new System.Drawing.Size(64, 10);
+			this.lblVolValue.Size = new System.Drawing.Size(64, 11);
 			// 
 			// lblLUTValue
 			// 
 			this.lblLUTValue.Font = new System.Drawing.Font("Arial", 7.5F);
 			this.lblLUTValue.Location = new System.Drawing.Point(27, 11);
-			this.lblLUTValue.Size = new System.Drawing.Size(64, 10);
+			this.lblLUTValue.Size = new System.Drawing.Size(64, 11);
 			// 
 			// lblLUT
 			// 
 			this.lblLUT.Font = new System.Drawing.Font("Arial", 7.5F, System.Drawing.FontStyle.Bold);
 			this.lblLUT.Location = new System.Drawing.Point(-1, 11);
-			this.lblLUT.Size = new System.Drawing.Size(28, 10);
+			this.lblLUT.Size = new System.Drawing.Size(28, 11);
 			this.lblLUT.Text = "Date";
 			// 
 			// lblCloseValue
 			// 
 			this.lblCloseValue.Font = new System.Drawing.Font("Arial", 7.5F);
 			this.lblCloseValue.Location = new System.Drawing.Point(184, 0);
-			this.lblCloseValue.Size = new System.Drawing.Size(52, 10);
+			this.lblCloseValue.Size = new System.Drawing.Size(52, 11);
 			// 
 			// lblLowValue
 			// 
 			this.lblLowValue.Font = new System.Drawing.Font("Arial", 7.5F);
 			this.lblLowValue.Location = new System.Drawing.Point(184, 12);
-			this.lblLowValue.Size = new System.Drawing.Size(52, 10);
+			this.lblLowValue.Size = new System.Drawing.Size(52, 11);
 			// 
 			// lblHighValue
 			// 
 			this.lblHighValue.Font = new System.Drawing.Font("Arial", 7.5F);
 			this.lblHighValue.Location = new System.Drawing.Point(105, 11);
-			this.lblHighValue.Size = new System.Drawing.Size(65, 10);
+			this.lblHighValue.Size = new System.Drawing.Size(65, 11);
 			// 
 			// lblOpenValue
 			// 
 			this.lblOpenValue.Font = new System.Drawing.Font("Arial", 7.5F);
 			this.lblOpenValue.Location = new System.Drawing.Point(105, 0);
-			this.lblOpenValue.Size = new System.Drawing.Size(65, 10);
+			this.lblOpenValue.Size = new System.Drawing.Size(65, 11);
 			// 
 			// lblLow
 			// 
 			this.lblLow.Font = new System.Drawing.Font("Arial", 7.5F, System.Drawing.FontStyle.Bold);
 			this.lblLow.Location = new System.Drawing.Point(173, 12);
-			this.lblLow.Size = new System.Drawing.Size(12, 10);
+			this.lblLow.Size = new System.Drawing.Size(12, 11);
 			this.lblLow.Text = "L";
 			// 
 			// lblHigh
 			// 
 			this.lblHigh.Font = new System.Drawing.Font("Arial", 7.5F, System.Drawing.FontStyle.Bold);
 			this.lblHigh.Location = new System.Drawing.Point(93, 11);
-			this.lblHigh.Size = new System.Drawing.Size(12, 10);
+			this.lblHigh.Size = new System.Drawing.Size(12, 11);
 			this.lblHigh.Text = "H";
 			// 
 			// lblOpen
 			// 
 			this.lblOpen.Font = new System.Drawing.Font("Arial", 7.5F, System.Drawing.FontStyle.Bold);
 			this.lblOpen.Location = new System.Drawing.Point(93, 0);
-			this.lblOpen.Size = new System.Drawing.Size(12, 10);
+			this.lblOpen.Size = new System.Drawing.Size(12, 11);
 			this.lblOpen.Text = "O";
 			// 
 			// lblVol
 			// 
 			this.lblVol.Font = new System.Drawing.Font("Arial", 7.5F, System.Drawing.FontStyle.Bold);
 			this.lblVol.Location = new System.Drawing.Point(-1, 0);
-			this.lblVol.Size = new System.Drawing.Size(28, 10);
+			this.lblVol.Size = new System.Drawing.Size(28, 11);
 			this.lblVol.Text = "Vol";
 			// 
 			// cmbDuration
@@ -349,7 +349,7 @@ namespace SOLRILIN
 			// 
 			this.lblStudyDataValue.Font = new System.Drawing.Font("Arial", 7.5F);
 			this.lblStudyDataValue.Location = new System.Drawing.Point(1, 24);
-			this.lblStudyDataValue.Size = new System.Drawing.Size(238, 10);
+			this.lblStudyDataValue.Size = new System.Drawing.Size(238, 11);
 			// 
 			// frmChart
 			// 
