@@ -26,6 +26,8 @@ namespace QuoteServer
 	public class User
 	{
 		public string Id, Password, Privileges;
+		// The new password given at the SBS logon; the web login with the old one that follows makes it the password.
+		public string NewPassword = "";
 		public bool Has(string f_strSegInst) { return ("$" + Privileges).Contains("$" + f_strSegInst); }
 	}
 

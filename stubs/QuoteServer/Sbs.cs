@@ -33,9 +33,8 @@ namespace QuoteServer
 					return;
 				User objUser = Data.FindUser(Frame.Text(baLogon, 34, 16));
 				bool bOk = objUser != null && objUser.Password == Frame.Text(baLogon, 50, 16);
-				string strNewPassword = Frame.Text(baLogon, 66, 16);
-				if (bOk && strNewPassword.Length > 0)
-					objUser.Password = strNewPassword;
+				if (bOk)
+					objUser.NewPassword = Frame.Text(baLogon, 66, 16);
 
 				byte[] baBody = new byte[328 - Frame.HeaderLength];
 				Frame.PutInt32(baBody, 0, bOk ? 0 : 1);

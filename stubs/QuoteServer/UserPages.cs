@@ -11,13 +11,19 @@ namespace QuoteServer
 	{
 		static int m_nSessionCounter = 0x5F2A9C1E;
 
-		// 102: user and password checked against data/users.txt; a session id and the user's privileges.
+		// 102: user and password checked against data/users.txt, then a new password left by the SBS logon made the
+		// user's; a session id and the user's privileges.
 		[NoSession]
 		public static string CfrmLoginPage(Request f_objRequest)
 		{
 			User objUser = Data.FindUser(f_objRequest["67"]);
 			if (objUser == null || objUser.Password != f_objRequest["68"].Trim())
 				return "102|70=1|19=Invalid user id or password";
+			if (objUser.NewPassword.Length > 0)
+			{
+				objUser.Password = objUser.NewPassword;
+				objUser.NewPassword = "";
+			}
 			string strSession = (m_nSessionCounter++).ToString("X8");
 			Sessions[objUser.Id.ToUpperInvariant()] = strSession;
 			return "102|70=0|67=" + objUser.Id + "|4=" + strSession + "|19=Login successful|313=BRK01|401=" + objUser.Privileges;
