@@ -123,12 +123,21 @@ namespace QuoteServer
 			}
 			Scrip objScrip = Data.FindScrip(int.Parse(f_objRequest["1"]), int.Parse(f_objRequest["29"]), strKey);
 			Holding objHolding = new Holding { Key = strKey, Record = f_objRequest["1"].Trim() + "$" + f_objRequest["29"].Trim() + "$" +
-				(objScrip != null ? objScrip.KeyData : strKey + "^2^" + strKey) + "$" + f_objRequest["2"].Trim() + "$" + f_objRequest["3"].Trim() };
+				(objScrip != null ? objScrip.KeyData : strKey + "^2^" + HoldingName(f_objRequest["1"].Trim(), strKey)) + "$" + f_objRequest["2"].Trim() + "$" + f_objRequest["3"].Trim() };
 			if (nIndex < 0)
 				lstHoldings.Add(objHolding);
 			else
 				lstHoldings[nIndex] = objHolding;
 			return "42|36=1|19=Scrip added to portfolio";
+		}
+
+		// The name of a holding that is not a scrip: the scheme of a mutual fund (segment 28) or the policy of an insurance
+		// fund (segment 43), else its key.
+		static string HoldingName(string f_strSeg, string f_strKey)
+		{
+			string[] strRow = f_strSeg == "28" ? Data.Rows("mutualfunds.txt").FirstOrDefault(r => r[6] == f_strKey)
+				: f_strSeg == "43" ? Data.Rows("insurance.txt").FirstOrDefault(r => r[4] == f_strKey) : null;
+			return strRow == null ? f_strKey : strRow[f_strSeg == "28" ? 1 : 0];
 		}
 
 		// 40: the holdings, in the last field after a header (the time): seg$inst$KEY^DEC^DESC$qty$price, joined by '_'.
