@@ -150,7 +150,8 @@ namespace QuoteServer
 		const int LookupPageSize = 20;
 
 		// 126: the scrips of segment 1 and instrument 29 whose instrument name (43), code or series (32), symbol start (31),
-		// expiry (33), strike (34, held in hundredths as in the keys) and option type (35) are those given; page 39 of them.
+		// expiry (33), strike (34, held in hundredths as in the keys) and option type (35) are those given, of all expiries
+		// or (45 = 1, 2, 3 near, next, far) of the first, second or third expiry among them; page 39 of them.
 		public static string SymbolLookUp(Request f_objRequest)
 		{
 			string[] strCodes = f_objRequest.Tags.Where(t => t.Key == "32").Select(t => t.Value.Trim()).ToArray();
@@ -160,6 +161,12 @@ namespace QuoteServer
 				&& (f_objRequest["33"].Trim() == "" || Date(f_objRequest["33"]) == Date(s.Expiry))
 				&& (f_objRequest["34"].Trim() == "" || Number(f_objRequest["34"]) * 100 == Number(s.Strike))
 				&& Matches(f_objRequest["35"], s.OptType)).ToList();
+			int nNearNextFar = Int(f_objRequest["45"]);
+			if (nNearNextFar > 0)
+			{
+				string strExpiry = lstFound.Select(s => s.Expiry).Distinct().OrderBy(e => e).ElementAtOrDefault(nNearNextFar - 1);
+				lstFound = lstFound.Where(s => s.Expiry == strExpiry).ToList();
+			}
 			int nPages = (lstFound.Count + LookupPageSize - 1) / LookupPageSize;
 			int nPage = Math.Max(1, Math.Min(nPages, int.Parse(f_objRequest["39"])));
 			List<Scrip> lstPage = lstFound.Skip((nPage - 1) * LookupPageSize).Take(LookupPageSize).ToList();
