@@ -6,7 +6,8 @@ using System.Text;
 
 namespace QuoteServer
 {
-	// A request to a page: its name (the last path segment) and its body of `tag=value|` pieces.
+	// A request to a page: its name (the last path segment, none outside the virtual directory) and its body of
+	// `tag=value|` pieces.
 	public class Request
 	{
 		public string Method, Path, Page, Body;
@@ -28,6 +29,9 @@ namespace QuoteServer
 	// The web server: plain HTTP/1.1 on 127.0.0.1, one request per connection, answered by Pages.
 	public static class HttpServer
 	{
+		// The virtual directory of the pages (the Directory of the client's settings).
+		public const string VirtualDirectory = "/MVMP";
+
 		public static void Start(int f_nPort)
 		{
 			Frame.Listen(f_nPort, delegate (TcpClient objClient)
@@ -72,7 +76,8 @@ namespace QuoteServer
 				nRead += n;
 			}
 			Request objRequest = new Request { Method = strRequestLine[0], Path = strRequestLine[1], Body = Encoding.UTF8.GetString(baBody) };
-			objRequest.Page = objRequest.Path.Substring(objRequest.Path.LastIndexOf('/') + 1);
+			objRequest.Page = objRequest.Path.StartsWith(VirtualDirectory + "/", StringComparison.OrdinalIgnoreCase)
+				? objRequest.Path.Substring(objRequest.Path.LastIndexOf('/') + 1) : "";
 			foreach (string strPiece in objRequest.Body.Split('|'))
 			{
 				int n = strPiece.IndexOf('=');
