@@ -25,7 +25,7 @@ namespace QuoteServer
 
 	public class User
 	{
-		public string Id, Password, Privileges;
+		public string Id, Password, Broker, Privileges;
 		// The new password given at the SBS logon; the web login with the old one that follows makes it the password.
 		public string NewPassword = "";
 		public bool Has(string f_strSegInst) { return ("$" + Privileges).Contains("$" + f_strSegInst); }
@@ -67,7 +67,7 @@ namespace QuoteServer
 			Scrips = Directory.GetFiles(f_strDir, "scrips*.txt").OrderBy(f => f).SelectMany(f => Rows(Path.GetFileName(f))).Select(r => new Scrip {
 				Seg = int.Parse(r[0]), Inst = int.Parse(r[1]), Key = r[2], Dec = int.Parse(r[3]), Symbol = r[4], Description = r[5],
 				InstName = r[6], Series = r[7], Expiry = r[8], Strike = r[9], OptType = r[10], BasePrice = double.Parse(r[11]) }).ToList();
-			Users = Rows("users.txt").Select(r => new User { Id = r[0], Password = r[1], Privileges = r[2] }).ToList();
+			Users = Rows("users.txt").Select(r => new User { Id = r[0], Password = r[1], Broker = r[2], Privileges = r[3] }).ToList();
 			foreach (User objUser in Users)
 				States[objUser.Id.ToUpperInvariant()] = new UserState();
 			foreach (string[] r in Rows("profiles.txt"))

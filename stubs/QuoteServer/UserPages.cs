@@ -12,7 +12,7 @@ namespace QuoteServer
 		static int m_nSessionCounter = 0x5F2A9C1E;
 
 		// 102: user and password checked against data/users.txt, then a new password left by the SBS logon made the
-		// user's; a session id and the user's privileges.
+		// user's; a session id, the user's broker and privileges.
 		[NoSession]
 		public static string CfrmLoginPage(Request f_objRequest)
 		{
@@ -26,7 +26,7 @@ namespace QuoteServer
 			}
 			string strSession = (m_nSessionCounter++).ToString("X8");
 			Sessions[objUser.Id.ToUpperInvariant()] = strSession;
-			return "102|70=0|67=" + objUser.Id + "|4=" + strSession + "|19=Login successful|313=BRK01|401=" + objUser.Privileges;
+			return "102|70=0|67=" + objUser.Id + "|4=" + strSession + "|19=Login successful|313=" + objUser.Broker + "|401=" + objUser.Privileges;
 		}
 
 		// 44: the user's profiles (tag 19 = the default profile id) and alerts.
@@ -200,16 +200,17 @@ namespace QuoteServer
 			return "";
 		}
 
-		// The broker logo (GET {vdir}/{brokerId}/logo.png): a small image.
+		// The broker logo (GET {vdir}/{brokerId}/logo.png): a small image with the broker id.
 		static byte[] Logo(Request f_objRequest)
 		{
+			string[] strPath = f_objRequest.Path.Split('/');
 			using (System.Drawing.Bitmap objLogo = new System.Drawing.Bitmap(216, 60))
 			using (System.IO.MemoryStream objStream = new System.IO.MemoryStream())
 			{
 				using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(objLogo))
 				{
 					g.Clear(System.Drawing.Color.White);
-					g.DrawString("BRK01", new System.Drawing.Font("Tahoma", 14), System.Drawing.Brushes.Navy, 70, 18);
+					g.DrawString(strPath[strPath.Length - 2], new System.Drawing.Font("Tahoma", 14), System.Drawing.Brushes.Navy, 70, 18);
 				}
 				objLogo.Save(objStream, System.Drawing.Imaging.ImageFormat.Png);
 				return objStream.ToArray();
