@@ -41,18 +41,21 @@ namespace QuoteServer
 				List<Bar> objBars = objScrip == null ? new List<Bar>() : History(objScrip, Int(f_objRequest["5"]));
 				if (objBars.Count == 0)
 					return new byte[0];
-				int nWidth = Int(f_objRequest["2"]), nHeight = Int(f_objRequest["3"]), nPlotWidth = nWidth - 46, nPlotHeight = nHeight - 16;
+				int nWidth = Int(f_objRequest["2"]), nHeight = Int(f_objRequest["3"]), nPlotHeight = nHeight - 16;
 				double dMax = objBars.Max(b => b.Close), dMin = objBars.Min(b => b.Close), dRange = Math.Max(dMax - dMin, Math.Pow(10, -objScrip.Dec));
+				double[] dLevels = { dMax, (dMax + dMin) / 2, dMin };
 				Func<double, float> objY = d => (float)(4 + (dMax - d) / dRange * (nPlotHeight - 8));
 				using (Bitmap objBitmap = new Bitmap(nWidth, nHeight))
 				using (Graphics g = Graphics.FromImage(objBitmap))
 				using (Font objFont = new Font("Tahoma", 7))
 				using (MemoryStream objStream = new MemoryStream())
 				{
+					// the plot leaves room at its right for the longest price label
+					int nPlotWidth = nWidth - 4 - (int)Math.Ceiling(dLevels.Max(d => g.MeasureString(Num(d, objScrip.Dec), objFont).Width));
 					g.Clear(Color.White);
 					g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
 					g.DrawRectangle(Pens.Gray, 0, 0, nPlotWidth, nPlotHeight);
-					foreach (double d in new[] { dMax, (dMax + dMin) / 2, dMin })
+					foreach (double d in dLevels)
 					{
 						g.DrawLine(Pens.Gainsboro, 1, objY(d), nPlotWidth - 1, objY(d));
 						g.DrawString(Num(d, objScrip.Dec), objFont, Brushes.DimGray, nPlotWidth + 2, objY(d) - 6);
