@@ -1,3 +1,4 @@
+// The data of data/: the scrips, the users and their seeded profiles, and what the server keeps for each user while it runs.
 using System;
 using System.Collections.Generic;
 using System.IO;

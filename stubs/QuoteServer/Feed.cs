@@ -1,3 +1,4 @@
+// The live feed of the SBS: touchline, best five and index messages of the scrips each connection has started.
 using System;
 using System.Collections.Generic;
 using System.IO;

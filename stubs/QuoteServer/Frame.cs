@@ -1,3 +1,4 @@
+// The framing of the LBS and SBS sockets: zlib blocks between <DATA> markers, the message header and its fields.
 using System;
 using System.IO;
 using System.Net;

@@ -1,3 +1,4 @@
+// The web server of the .aspx pages: each HTTP request read with its tag body, and the page's reply written back.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,3 +1,4 @@
+// The LBS socket, the logon balancer: the first logon of the client, answered with the SBS address.
 using System;
 using System.Net.Sockets;
 

@@ -1,3 +1,4 @@
+// The live market: each scrip's price walk from its base price, with its day's high, low, volume and best five quantities.
 using System;
 using System.Threading;
 

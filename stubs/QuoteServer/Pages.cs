@@ -1,3 +1,4 @@
+// The dispatch of the .aspx pages: a request to its page, or the unknown page (304) and expired session (305) replies.
 using System;
 using System.Collections.Generic;
 using System.Reflection;

@@ -1,3 +1,4 @@
+// The SBS socket, the binary live feed: the client's logon (with its new password) and its start and stop requests.
 using System;
 using System.Collections.Generic;
 using System.Net.Sockets;

@@ -1,3 +1,4 @@
+// The pages of a user's login and data: profiles, price alerts, portfolio, symbol lookup, log-off and the broker logo.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
