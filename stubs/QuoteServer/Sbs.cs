@@ -1,3 +1,4 @@
+// The SBS socket, the binary live feed: the client's logon (with its new password) and its start and stop requests.
 using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
@@ -33,9 +34,8 @@ namespace QuoteServer
 					return;
 				User objUser = Data.FindUser(Frame.Text(baLogon, 34, 16));
 				bool bOk = objUser != null && objUser.Password == Frame.Text(baLogon, 50, 16);
-				string strNewPassword = Frame.Text(baLogon, 66, 16);
-				if (bOk && strNewPassword.Length > 0)
-					objUser.Password = strNewPassword;
+				if (bOk)
+					objUser.NewPassword = Frame.Text(baLogon, 66, 16);
 
 				byte[] baBody = new byte[328 - Frame.HeaderLength];
 				Frame.PutInt32(baBody, 0, bOk ? 0 : 1);

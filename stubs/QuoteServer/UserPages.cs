@@ -1,3 +1,4 @@
+// The pages of a user's login and data: profiles, price alerts, portfolio, symbol lookup, log-off and the broker logo.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -11,16 +12,22 @@ namespace QuoteServer
 	{
 		static int m_nSessionCounter = 0x5F2A9C1E;
 
-		// 102: user and password checked against data/users.txt; a session id and the user's privileges.
+		// 102: user and password checked against data/users.txt, then a new password left by the SBS logon made the
+		// user's; a session id, the user's broker and privileges.
 		[NoSession]
 		public static string CfrmLoginPage(Request f_objRequest)
 		{
 			User objUser = Data.FindUser(f_objRequest["67"]);
 			if (objUser == null || objUser.Password != f_objRequest["68"].Trim())
 				return "102|70=1|19=Invalid user id or password";
+			if (objUser.NewPassword.Length > 0)
+			{
+				objUser.Password = objUser.NewPassword;
+				objUser.NewPassword = "";
+			}
 			string strSession = (m_nSessionCounter++).ToString("X8");
 			Sessions[objUser.Id.ToUpperInvariant()] = strSession;
-			return "102|70=0|67=" + objUser.Id + "|4=" + strSession + "|19=Login successful|313=BRK01|401=" + objUser.Privileges;
+			return "102|70=0|67=" + objUser.Id + "|4=" + strSession + "|19=Login successful|313=" + objUser.Broker + "|401=" + objUser.Privileges;
 		}
 
 		// 44: the user's profiles (tag 19 = the default profile id) and alerts.
@@ -117,12 +124,21 @@ namespace QuoteServer
 			}
 			Scrip objScrip = Data.FindScrip(int.Parse(f_objRequest["1"]), int.Parse(f_objRequest["29"]), strKey);
 			Holding objHolding = new Holding { Key = strKey, Record = f_objRequest["1"].Trim() + "$" + f_objRequest["29"].Trim() + "$" +
-				(objScrip != null ? objScrip.KeyData : strKey + "^2^" + strKey) + "$" + f_objRequest["2"].Trim() + "$" + f_objRequest["3"].Trim() };
+				(objScrip != null ? objScrip.KeyData : strKey + "^2^" + HoldingName(f_objRequest["1"].Trim(), strKey)) + "$" + f_objRequest["2"].Trim() + "$" + f_objRequest["3"].Trim() };
 			if (nIndex < 0)
 				lstHoldings.Add(objHolding);
 			else
 				lstHoldings[nIndex] = objHolding;
 			return "42|36=1|19=Scrip added to portfolio";
+		}
+
+		// The name of a holding that is not a scrip: the scheme of a mutual fund (segment 28) or the policy of an insurance
+		// fund (segment 43), else its key.
+		static string HoldingName(string f_strSeg, string f_strKey)
+		{
+			string[] strRow = f_strSeg == "28" ? Data.Rows("mutualfunds.txt").FirstOrDefault(r => r[6] == f_strKey)
+				: f_strSeg == "43" ? Data.Rows("insurance.txt").FirstOrDefault(r => r[4] == f_strKey) : null;
+			return strRow == null ? f_strKey : strRow[f_strSeg == "28" ? 1 : 0];
 		}
 
 		// 40: the holdings, in the last field after a header (the time): seg$inst$KEY^DEC^DESC$qty$price, joined by '_'.
@@ -135,7 +151,8 @@ namespace QuoteServer
 		const int LookupPageSize = 20;
 
 		// 126: the scrips of segment 1 and instrument 29 whose instrument name (43), code or series (32), symbol start (31),
-		// expiry (33), strike (34, held in hundredths as in the keys) and option type (35) are those given; page 39 of them.
+		// expiry (33), strike (34, held in hundredths as in the keys) and option type (35) are those given, of all expiries
+		// or (45 = 1, 2, 3 near, next, far) of the first, second or third expiry among them; page 39 of them.
 		public static string SymbolLookUp(Request f_objRequest)
 		{
 			string[] strCodes = f_objRequest.Tags.Where(t => t.Key == "32").Select(t => t.Value.Trim()).ToArray();
@@ -145,6 +162,12 @@ namespace QuoteServer
 				&& (f_objRequest["33"].Trim() == "" || Date(f_objRequest["33"]) == Date(s.Expiry))
 				&& (f_objRequest["34"].Trim() == "" || Number(f_objRequest["34"]) * 100 == Number(s.Strike))
 				&& Matches(f_objRequest["35"], s.OptType)).ToList();
+			int nNearNextFar = Int(f_objRequest["45"]);
+			if (nNearNextFar > 0)
+			{
+				string strExpiry = lstFound.Select(s => s.Expiry).Distinct().OrderBy(e => e).ElementAtOrDefault(nNearNextFar - 1);
+				lstFound = lstFound.Where(s => s.Expiry == strExpiry).ToList();
+			}
 			int nPages = (lstFound.Count + LookupPageSize - 1) / LookupPageSize;
 			int nPage = Math.Max(1, Math.Min(nPages, int.Parse(f_objRequest["39"])));
 			List<Scrip> lstPage = lstFound.Skip((nPage - 1) * LookupPageSize).Take(LookupPageSize).ToList();
@@ -178,16 +201,17 @@ namespace QuoteServer
 			return "";
 		}
 
-		// The broker logo (GET {vdir}/{brokerId}/logo.png): a small image.
+		// The broker logo (GET {vdir}/{brokerId}/logo.png): a small image with the broker id.
 		static byte[] Logo(Request f_objRequest)
 		{
+			string[] strPath = f_objRequest.Path.Split('/');
 			using (System.Drawing.Bitmap objLogo = new System.Drawing.Bitmap(216, 60))
 			using (System.IO.MemoryStream objStream = new System.IO.MemoryStream())
 			{
 				using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(objLogo))
 				{
 					g.Clear(System.Drawing.Color.White);
-					g.DrawString("BRK01", new System.Drawing.Font("Tahoma", 14), System.Drawing.Brushes.Navy, 70, 18);
+					g.DrawString(strPath[strPath.Length - 2], new System.Drawing.Font("Tahoma", 14), System.Drawing.Brushes.Navy, 70, 18);
 				}
 				objLogo.Save(objStream, System.Drawing.Imaging.ImageFormat.Png);
 				return objStream.ToArray();
