@@ -1,82 +1,100 @@
 using System;
-using System.Reflection;
+using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using SOLRILIN;
 using Xunit;
+using static SOLRILIN.Tests.QuoteServerFixture;
 
 namespace SOLRILIN.Tests
 {
+	// The portfolio as the user keeps it: a holding added through Symbol Lookup, modified and removed.
 	public class PMSTests
 	{
-		// Portfolio reply (40): header, then "seg$inst$key^multiplier^description$qty$price" records.
-		const string STR_PORTFOLIO = "40|67=DEMO1|4=5F2A9C1E|2_4$1$2885:EQ:N:0^2^RELIANCE EQ$10$2450.50_13$1$1094:GOLD*MUM:^2^GOLD MUMBAI$2$61000.00";
+		const string STR_INFY = "1594:EQ:N:0";
 
-		static T Field<T>(object f_objForm, string f_strName)
+		// Clicks the item at the path of Market Watch's menu, as the user does.
+		static void ClickMenu(params string[] f_strPath)
 		{
-			return (T)f_objForm.GetType().GetField(f_strName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f_objForm);
+			Menu objMenu = AppConstants.fMarketWatch.Menu;
+			foreach (string strText in f_strPath)
+				objMenu = objMenu.MenuItems.Cast<MenuItem>().Single(m => m.Text == strText);
+			((MenuItem)objMenu).PerformClick();
 		}
 
-		static void Click(object f_objForm, string f_strHandler)
+		// The Portfolio rows: scrip, qty, price.
+		static string[][] Rows(frmPMS f_objPMS)
 		{
-			f_objForm.GetType().GetMethod(f_strHandler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f_objForm, new object[] { null, EventArgs.Empty });
+			return Field<ListView>(f_objPMS, "lstViewPMS").Items.Cast<ListViewItem>()
+				.Select(i => new[] { i.Text, i.SubItems[1].Text, i.SubItems[2].Text }).ToArray();
 		}
 
+		// Selects the row of the scrip and presses the button of the handler.
+		static void Press(frmPMS f_objPMS, string f_strHandler, string f_strScrip)
+		{
+			Field<ListView>(f_objPMS, "lstViewPMS").Items.Cast<ListViewItem>().Single(i => i.Text == f_strScrip).Selected = true;
+			Invoke(f_objPMS, f_strHandler, null, EventArgs.Empty);
+		}
+
+		// MVMP ▸ Tools ▸ PMS ▸ Portfolio, its Add: Symbol Lookup for the portfolio, INFY EQ found on NSE EQUITY, chosen and
+		// "Add to PMS", quantity and price entered and OK; then Modify to another quantity, and Remove.
 		[Fact]
-		public void PortfolioReplyFillsTheListAndEmptyReplyShowsNoRecords()
+		public void HoldingIsAddedThroughSymbolLookupModifiedAndRemoved()
 		{
-			Utilities.ShowForm("Portfolio");
-			frmPMS fPMS = AppConstants.fPMS;
-			try
+			Login("DEMO1", "pass");
+			QuoteServer.UserState objState = QuoteServer.Data.State("DEMO1");
+			string[] strHeld = objState.Holdings.Select(h => h.Record).ToArray();
+			Assert.DoesNotContain(objState.Holdings, h => h.Key == STR_INFY);
+			List<string> lstShown = Alerts(() =>
 			{
-				AppConstants.m_objProcessMessage.ProcessData(STR_PORTFOLIO);
-				ListView lstView = Field<ListView>(fPMS, "lstViewPMS");
-				Assert.Equal(2, lstView.Items.Count);
-				Assert.Equal(new[] { "RELIANCE EQ", "10", "2450.50" }, new[] { lstView.Items[0].Text, lstView.Items[0].SubItems[1].Text, lstView.Items[0].SubItems[2].Text });
-				Assert.Equal("GOLD MUMBAI", lstView.Items[1].Text);
-				Assert.Equal("2 records", Field<Label>(fPMS, "lblStatus").Text);
+				ClickMenu("MVMP", "Tools", "PMS", "Portfolio");
+				frmPMS objPMS = AppConstants.fPMS;
+				try
+				{
+					Invoke(objPMS, "btnAdd_Click", null, EventArgs.Empty);
+					frmSymbolLookup objLookup = AppConstants.fSymbolLookup;
+					objLookup.cmbExchange.SelectedItem = "NSE";
+					Field<ComboBox>(objLookup, "cmbInstrument").SelectedItem = "EQUITY";
+					objLookup.txtSearch1.Text = "INFY";
+					Invoke(objLookup, "btnSearch_Click", null, EventArgs.Empty);
+					Field<ListView>(objLookup, "lstViewSecurities").Items.Cast<ListViewItem>().Single(i => i.Text == "INFY EQ").Selected = true;
+					Invoke(objLookup, "btnAddToPMS_Click", null, EventArgs.Empty);
+					AppConstants.fPMSEntry.txtQty.Text = "10";
+					AppConstants.fPMSEntry.txtPrice.Text = "1510.25";
+					Invoke(AppConstants.fPMSEntry, "btnAdd_Click", null, EventArgs.Empty);
+					Assert.Null(AppConstants.fSymbolLookup);
+					Assert.Contains(new[] { "INFY EQ", "10", "1510.25" }, Rows(objPMS));
 
-				AppConstants.m_objProcessMessage.ProcessData("40|67=DEMO1|4=5F2A9C1E|0");
-				Assert.Empty(lstView.Items);
-				Assert.Equal("No records found", Field<Label>(fPMS, "lblStatus").Text);
-				Assert.False(Field<Button>(fPMS, "btnRemove").Enabled);
-			}
-			finally
-			{
-				fPMS.Close();
-				AppConstants.fPMS = null;
-			}
-		}
+					Press(objPMS, "btnModify_Click", "INFY EQ");
+					Assert.Equal("1510.25", AppConstants.fPMSEntry.txtPrice.Text);
+					AppConstants.fPMSEntry.txtQty.Text = "25";
+					Invoke(AppConstants.fPMSEntry, "btnAdd_Click", null, EventArgs.Empty);
+					Assert.Contains(new[] { "INFY EQ", "25", "1510.25" }, Rows(objPMS));
+					Assert.Equal(strHeld.Length + 1, Rows(objPMS).Length);
 
-		[Fact]
-		public void RemoveAndModifySendTheSelectedHoldingWithItsKey()
-		{
-			// No web server: the requests go nowhere and the list keeps this reply.
-			string strWebServer = AppConstants.m_objAppSettings.m_strWebServerName;
-			AppConstants.m_objAppSettings.m_strWebServerName = string.Empty;
-			Utilities.ShowForm("Portfolio");
-			frmPMS fPMS = AppConstants.fPMS;
-			try
-			{
-				AppConstants.m_objProcessMessage.ProcessData(STR_PORTFOLIO);
-				Field<ListView>(fPMS, "lstViewPMS").Items[1].Selected = true;
-
-				Click(fPMS, "btnRemove_Click");
-				Assert.EndsWith("|1=13|29=1|28=1094:GOLD*MUM:|2=2|3=61000.00|45=2", AppConstants.m_objDownloadHTTP.m_strRequest);
-
-				Click(fPMS, "btnModify_Click");
-				frmPMSEntry fPMSEntry = AppConstants.fPMSEntry;
-				Assert.Equal("2", fPMSEntry.txtQty.Text);
-				fPMSEntry.txtQty.Text = "3";
-				Click(fPMSEntry, "btnAdd_Click");
-				Assert.EndsWith("|1=13|29=1|28=1094:GOLD*MUM:|2=3|3=61000.00|45=1", AppConstants.m_objDownloadHTTP.m_strRequest);
-				Assert.Null(AppConstants.fPMSEntry);
-			}
-			finally
-			{
-				fPMS.Close();
-				AppConstants.fPMS = null;
-				AppConstants.m_objAppSettings.m_strWebServerName = strWebServer;
-			}
+					Press(objPMS, "btnRemove_Click", "INFY EQ");
+					Assert.DoesNotContain(Rows(objPMS), r => r[0] == "INFY EQ");
+					Assert.Equal(strHeld.Length == 0 ? "No records found" : strHeld.Length + " records", Field<Label>(objPMS, "lblStatus").Text);
+					Assert.Equal(strHeld, objState.Holdings.Select(h => h.Record));
+				}
+				finally
+				{
+					// after a failed step: the entry and the lookup closed as the entry's Cancel closes them, the holding
+					// gone as it came
+					if (AppConstants.fPMSEntry != null)
+						Invoke(AppConstants.fPMSEntry, "btnClose_Click", null, EventArgs.Empty);
+					if (AppConstants.fSymbolLookup != null)
+					{
+						AppConstants.fSymbolLookup.Close();
+						AppConstants.fSymbolLookup = null;
+					}
+					lock (QuoteServer.Market.Lock)
+						objState.Holdings.RemoveAll(h => h.Key == STR_INFY);
+					Invoke(objPMS, "btnClose_Click", null, EventArgs.Empty);
+				}
+			});
+			Assert.Empty(lstShown);
+			Assert.Null(AppConstants.fPMS);
 		}
 	}
 }
