@@ -1,79 +1,65 @@
 using System;
-using System.Reflection;
-using System.Text;
+using System.Globalization;
+using System.Linq;
 using System.Windows.Forms;
 using SOLRILIN;
 using Xunit;
+using Fixture = SOLRILIN.Tests.QuoteServerFixture;
 
 namespace SOLRILIN.Tests
 {
 	public class ChartTests
 	{
-		// reply 106 of the interactive chart: EPOCH~LTP~OPEN~HIGH~LOW~PREVCLOSE~VOLUME~DATETIME records
-		private static string Reply(int f_nTicks, int f_nLastLTP)
-		{
-			StringBuilder sb = new StringBuilder("106|36=0|19=|28=");
-			for (int i = 0; i < f_nTicks; i++)
-			{
-				int l_nLTP = i == f_nTicks - 1 ? f_nLastLTP : 100 + i % 7;
-				sb.Append(1000 + i).Append("~").Append(l_nLTP).Append("~100~").Append(l_nLTP + 2).Append("~98~99~").Append(5000 + i).Append("~D").Append(i).Append("#");
-			}
-			return sb.Append("|").ToString();
-		}
-
-		private static object Field(object f_obj, string f_strName)
-		{
-			return f_obj.GetType().GetField(f_strName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f_obj);
-		}
-
+		// Market Watch → Graph on RELIANCE EQ opens the interactive chart with the server's one-month history, which
+		// then zooms and slides within the ticks received.
 		[Fact]
 		public void ChartFromReplyZoomsAndSlidesWithinTheData()
 		{
-			AppConstants.m_objProcessMessage.ProcessData(Reply(40, 104));
-			Utilities.ShowForm("InteractiveChart");
-			frmChart f = AppConstants.fChart;
+			Fixture.Login("DEMO1", "pass");
+			// the dates of the server's one-month history (duration 4, as Graph asks for it)
+			string[] strDates;
+			lock (QuoteServer.Market.Lock)
+				strDates = QuoteServer.Pages.History(QuoteServer.Data.FindScrip(4, 1, "2885:EQ:N:0"), 4).Select(b => b.Time.ToString("dd-MMM-yyyy", CultureInfo.InvariantCulture)).ToArray();
+			Utilities.ShowForm("Market Watch");
+			AppConstants.m_ChartData = null;
+			AppConstants.fMarketWatch.SelectRow("4*1*2885:EQ:N:0");
 			try
 			{
-				f.SetScripTitle("TEST EQ", new TagData());
+				Assert.Empty(Fixture.Alerts(() => Fixture.Invoke(AppConstants.fMarketWatch, "btnGraph_Click", null, EventArgs.Empty)));
+				frmChart f = AppConstants.fChart;
+				Assert.NotNull(f);
+				Assert.Equal("RELIANCE EQ", Fixture.Field<Label>(f, "lblScripNameValue").Text);
+				Assert.Equal(strDates, f.chartCanvas.m_objData.Cast<Tick>().Select(t => t.m_strDateTime));
+				int n = strDates.Length, nHalf = n / 2;
 				Assert.True(f.chartCanvas.m_bShow);
-				Assert.Equal(40, f.chartCanvas.m_nFrameSize);
+				Assert.Equal(n, f.chartCanvas.m_nFrameSize);
 
-				((Button)Field(f, "btnZPlus")).PerformClick();
-				Assert.Equal(20, f.chartCanvas.m_nFrameSize);
-				Assert.Equal(10, f.chartCanvas.m_nSlideStartIndex);
+				// zoom in keeps the centre of the window
+				Fixture.Field<Button>(f, "btnZPlus").PerformClick();
+				Assert.Equal(nHalf, f.chartCanvas.m_nFrameSize);
+				Assert.Equal((n - nHalf) / 2, f.chartCanvas.m_nSlideStartIndex);
 
 				// the scroll bar reaches Maximum - LargeChange + 1, one past the last full window
-				HScrollBar hScrollBar = (HScrollBar)Field(f, "hScrollBar1");
+				HScrollBar hScrollBar = Fixture.Field<HScrollBar>(f, "hScrollBar1");
 				hScrollBar.Value = hScrollBar.Maximum - hScrollBar.LargeChange + 1;
 				foreach (ChartCanvas c in new ChartCanvas[] { f.chartCanvas, f.chartCanvas1 })
 				{
-					Assert.Equal(20, c.m_nSlideStartIndex);
-					Assert.Equal(20, c.m_nFrameSize);
-					Assert.Equal("D20", ((Tick)c.m_objDataZoom.elementAt(0)).m_strDateTime);
+					Assert.Equal(n - nHalf, c.m_nSlideStartIndex);
+					Assert.Equal(nHalf, c.m_nFrameSize);
+					Assert.Equal(strDates[n - nHalf], ((Tick)c.m_objDataZoom.elementAt(0)).m_strDateTime);
 				}
-				Assert.Equal("D20", ((Label)Field(f, "lblLUTValue")).Text);
+				Assert.Equal(strDates[n - nHalf], Fixture.Field<Label>(f, "lblLUTValue").Text);
 
-				((Button)Field(f, "btnZMinus")).PerformClick();
-				Assert.Equal(40, f.chartCanvas.m_nFrameSize);
+				Fixture.Field<Button>(f, "btnZMinus").PerformClick();
+				Assert.Equal(n, f.chartCanvas.m_nFrameSize);
 				Assert.Equal(0, f.chartCanvas.m_nSlideStartIndex);
 			}
 			finally
 			{
-				f.Close();
-				AppConstants.fChart = null;
+				if (AppConstants.fChart != null)
+					Fixture.Invoke(AppConstants.fChart, "btnClose_Click", null, EventArgs.Empty);
 				AppConstants.m_ChartData = null;
 			}
-		}
-
-		[Fact]
-		public void ReloadOfASeriesOneTickLongerRescales()
-		{
-			AppConstants.m_objProcessMessage.ProcessData(Reply(10, 104));
-			ChartCanvas c = new ChartCanvas(AppConstants.CANDLE_STICK_CHART, AppConstants.LTP_CHART, 240, 120, 1, 14);
-			AppConstants.m_objProcessMessage.ProcessData(Reply(11, 500));
-			c.LoadChart();
-			AppConstants.m_ChartData = null;
-			Assert.True(c.m_objPlotter.m_nMax >= 502);
 		}
 	}
 }

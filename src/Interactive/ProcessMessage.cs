@@ -485,7 +485,6 @@ namespace SOLRILIN
                 }
                 AppConstants.m_btTempInteractiveProcessData = null;
                 AppConstants.m_btTempInteractiveProcessData = new byte[ AppConstants.m_nReceiveBufferLength ];
-                System.Windows.Forms.Application.DoEvents();
 
                 //this will recall the BeginReceive
                 sockInteractive.BeginReceive(AppConstants.m_btTempInteractiveProcessData, 
@@ -538,6 +537,9 @@ namespace SOLRILIN
 			{
                 timerInteractiveSocket.Enabled = false;
                 timerKeepAlive.Enabled = false;
+                m_btDatabuffer = null;
+                lock (AppConstants.m_objForDataQLock)
+                    AppConstants.m_qInteractiveSocketData.Clear();
                 if (null != LBSSocket)
                 {
                     LBSSocket.Shutdown(SocketShutdown.Both);
