@@ -840,6 +840,7 @@ namespace SOLRILIN
 						Utilities.ShowForm("Login");							
 						Utilities.DisplayStatusBar("No response from server. Please relogin.");
 						AppConstants.m_bLogOff = true;
+						AppConstants.m_bSentLoginRequest = false;
 						break;
 				}
 			}
