@@ -39,26 +39,6 @@ namespace SOLRILIN.Tests
 		}
 
 		[Fact]
-		public void WrongPasswordIsRefusedWithTheServersText()
-		{
-			QuoteServerFixture.Start();
-			frmLogin objLogin = QuoteServerFixture.LoginScreen();
-			string strUserId = AppConstants.m_strUserId, strPassword = AppConstants.m_strPassword;
-			try
-			{
-				AppConstants.m_strUserId = "DEMO1";
-				AppConstants.m_strPassword = "wrong";
-				Assert.True(new ProcessMessage().ConnectToLBSServer());
-				Assert.Equal("Invalid user id or password", objLogin.lblGenLabelStatusBar.LabelText);
-			}
-			finally
-			{
-				AppConstants.m_strUserId = strUserId;
-				AppConstants.m_strPassword = strPassword;
-			}
-		}
-
-		[Fact]
 		public void MarketWatchRowsAndIndexWatchShowTheLivePrices()
 		{
 			frmMarketWatch objMarketWatch = DefaultProfile();

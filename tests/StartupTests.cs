@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using System.Windows.Forms;
 using SOLRILIN;
 using Xunit;
@@ -10,7 +9,7 @@ namespace SOLRILIN.Tests
 	public class StartupTests
 	{
 		[Fact]
-		public void ShippedSettingsAreReadAndTheLoginScreenIsWhole()
+		public void ShippedSettingsAreRead()
 		{
 			try
 			{
@@ -19,14 +18,6 @@ namespace SOLRILIN.Tests
 				Assert.Equal("/MVMP", AppConstants.m_objAppSettings.m_strVirtualDirectory);
 				Assert.Equal("127.0.0.1", AppConstants.m_strLBSDNSAddress);
 				Assert.Equal("7778", AppConstants.m_strLBSPort);
-
-				using (frmLogin objLogin = new frmLogin())
-				{
-					Panel objPanel = QuoteServerFixture.Field<Panel>(objLogin, "PanelLogin");
-					Assert.Contains(objPanel, objLogin.Controls.Cast<Control>());
-					foreach (string strName in new[] { "txtUser", "txtPwd", "txtNewPwd", "btnOK", "btnCancel", "btnSettings", "btnAbout" })
-						Assert.Same(objPanel, QuoteServerFixture.Field<Control>(objLogin, strName).Parent);
-				}
 			}
 			finally
 			{

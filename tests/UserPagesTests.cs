@@ -37,7 +37,6 @@ namespace SOLRILIN.Tests
 		// Logs in afresh from the login screen, the sockets closed as after a log-off.
 		static void Relogin()
 		{
-			AppConstants.m_objProcessMessage.CloseSocket();
 			AppConstants.m_bLoggedIn = false;
 			Login("DEMO1", "pass");
 		}
@@ -71,14 +70,26 @@ namespace SOLRILIN.Tests
 			Field<ComboBox>(f_objForm, f_strCombo).SelectedItem = f_objItem;
 		}
 
+		// The server's text on the login screen after a refused login.
+		static string Refused(string f_strUserId, string f_strPassword)
+		{
+			frmLogin objLogin = EnterLogin(f_strUserId, f_strPassword);
+			WaitFor(() => !AppConstants.m_bSentLoginRequest);
+			Assert.False(AppConstants.m_bLoggedIn);
+			return objLogin.lblGenLabelStatusBar.LabelText;
+		}
+
+		// An empty user id and a wrong password are refused, the right one opens Market Watch; a new password given at
+		// login is the one taken afterwards.
 		[Fact]
-		public void LoginOpensMarketWatchAndAnEmptyUserIdIsRefused()
+		public void LoginIsCheckedOpensMarketWatchAndSetsANewPassword()
 		{
 			Start();
 			frmLogin objLogin = LoginScreen();
 			Field<TextBox>(objLogin, "txtUser").Text = "";
 			Assert.Contains(Alerts(() => Invoke(objLogin, "btnOK_Click", null, EventArgs.Empty)), a => a.Contains("Enter User Id."));
 			Assert.False(AppConstants.m_bSentLoginRequest);
+			Assert.Equal("Invalid user id or password", Refused("DEMO1", "wrong"));
 
 			string strSession = AppConstants.m_strSessionId;
 			Relogin();
@@ -87,6 +98,17 @@ namespace SOLRILIN.Tests
 			Assert.Equal(QuoteServer.Pages.Sessions["DEMO1"], AppConstants.m_strSessionId);
 			Assert.Equal(State.Profiles.Single(p => p.Name == "DEFAULT").Scrips.Select(s => s.Description),
 				AppConstants.m_objProfileList.getProfile("DEFAULT").getTagData().Select(t => t.m_strScripDesc));
+
+			try
+			{
+				Login("DEMO2", "pass2", "pass3");
+				Assert.Equal("Invalid user id or password", Refused("DEMO2", "pass2"));
+				Login("DEMO2", "pass3");
+			}
+			finally
+			{
+				QuoteServer.Data.Users.Single(u => u.Id == "DEMO2").Password = "pass2";
+			}
 		}
 
 		[Fact]
@@ -269,7 +291,7 @@ namespace SOLRILIN.Tests
 		}
 
 		[Fact]
-		public void ExpiredSessionBringsBackTheLoginScreen()
+		public void ExpiredSessionAndUnknownPageBringBackTheLoginScreen()
 		{
 			Login("DEMO1", "pass");
 			// the user logs in elsewhere: this session is no longer the one the server knows
@@ -288,6 +310,21 @@ namespace SOLRILIN.Tests
 				Relogin();
 			}
 			Assert.Equal(State.Profiles.Single(p => p.Name == "DEFAULT").Scrips.Count, AppConstants.m_objProfileList.getProfile("DEFAULT").getTagData().Length);
+
+			// a virtual directory the server lacks, as after a mistake in Settings: its login page answers 304
+			AppConstants.m_objAppSettings.m_strVirtualDirectory = "/WRONG";
+			try
+			{
+				frmLogin objLogin = EnterLogin("DEMO1", "pass");
+				Assert.True(WaitFor(() => objLogin.lblGenLabelStatusBar.LabelText == "No response from server. Please relogin."));
+				Assert.True(objLogin.Visible);
+				Assert.False(AppConstants.m_bLoggedIn);
+			}
+			finally
+			{
+				Start();
+				Relogin();
+			}
 		}
 	}
 }
