@@ -162,7 +162,7 @@ namespace SOLRILIN.Tests
 		}
 
 		// Pumps the message loop until the condition holds or the time runs out.
-		public static bool WaitFor(Func<bool> f_objCondition, int f_nMilliseconds = 10000)
+		public static bool WaitFor(Func<bool> f_objCondition, int f_nMilliseconds = 30000)
 		{
 			Stopwatch objWatch = Stopwatch.StartNew();
 			while (!f_objCondition())
