@@ -45,19 +45,13 @@ namespace SOLRILIN.Tests
 			// NSE equity comes in the normal format, MCX-SX equity only in LLF
 			string[] strTokens = { "4*1*2885:EQ:N:0", "34*3*5101:1:EQ:0" };
 			Func<string, MarketWatchPanel> row = f_strToken => objMarketWatch.paMarketWatchRows.FirstOrDefault(r => r.m_strScripToken == f_strToken);
-			Assert.True(QuoteServerFixture.WaitFor(() => strTokens.All(t => row(t) != null && Shown(row(t), "txtBR15") != "")
-				&& objMarketWatch.paIndexWatchRows.All(r => Shown(r, "lblIndexData") != "")));
-
-			foreach (string strToken in strTokens)
-			{
-				Assert.True(NearServerPrice(Shown(row(strToken), "txtBR15"), s => s.Seg + "*" + s.Inst + "*" + s.Key == strToken));
-			}
+			Func<string, bool> rowLive = f_strToken => row(f_strToken) != null && Shown(row(f_strToken), "txtBR15") != ""
+				&& NearServerPrice(Shown(row(f_strToken), "txtBR15"), s => s.Seg + "*" + s.Inst + "*" + s.Key == f_strToken);
+			Func<IndexWatchPanel, bool> indexLive = f_objIndex => Shown(f_objIndex, "lblIndexData") != ""
+				&& NearServerPrice(Shown(f_objIndex, "lblIndexData").Split('(')[0], s => s.Inst < 0 && s.Key.Split(':')[0] == f_objIndex.m_strRecNo.Split(':')[0]);
+			// the rows keep the prices they had when Market Watch was left until the restarted touchline refreshes them
+			Assert.True(QuoteServerFixture.WaitFor(() => strTokens.All(rowLive) && objMarketWatch.paIndexWatchRows.All(indexLive)));
 			Assert.Equal(new[] { "SENSEX", "NIFTY", "MCX COMDEX", "SX40" }, objMarketWatch.paIndexWatchRows.Select(r => Shown(r, "lblIndexName")));
-			foreach (IndexWatchPanel objIndex in objMarketWatch.paIndexWatchRows)
-			{
-				string strFtCode = objIndex.m_strRecNo.Split(':')[0];
-				Assert.True(NearServerPrice(Shown(objIndex, "lblIndexData").Split('(')[0], s => s.Inst < 0 && s.Key.Split(':')[0] == strFtCode));
-			}
 		}
 
 		[Fact]
