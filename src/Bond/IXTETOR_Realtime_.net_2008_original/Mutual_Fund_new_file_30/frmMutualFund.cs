@@ -546,6 +546,8 @@ namespace SOLRILIN
 
 		private void btn_AddToPMS_Click(object sender, System.EventArgs e)
 		{
+			if (this.m_strSelectedIndexCode.CompareTo(string.Empty) == 0)
+				return;
 			Utilities.ShowForm("PMS");			
 			MutualFund objMutualFund = (MutualFund)(ProcessMessage.m_mutualfundlist.GetData(this.m_strSelectedIndexCode));			
 			string [] strArr = new string[4];
