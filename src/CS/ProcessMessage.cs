@@ -139,6 +139,7 @@ namespace SOLRILIN
 
 		public bool SendBrokerLogoRequest(string f_strBrokerId)
 		{
+			HttpWebResponse HttpWResp = null;
 
 			try
 			{
@@ -151,7 +152,7 @@ namespace SOLRILIN
 									+ "/" + f_strBrokerId + "/logo.png" ;
 
 				HttpWebRequest HttpWReq = (HttpWebRequest)WebRequest.Create("http://" + strServerName);
-				HttpWebResponse HttpWResp = (HttpWebResponse)HttpWReq.GetResponse();			
+				HttpWResp = (HttpWebResponse)HttpWReq.GetResponse();			
 				if (!HttpWResp.StatusDescription.ToString ().Trim ().Equals("OK"))
 				{
 					return false;
@@ -185,6 +186,11 @@ namespace SOLRILIN
 			catch(Exception)
 			{
 				return false;
+			}
+			finally
+			{
+				if (HttpWResp != null)
+					HttpWResp.Close();
 			}
 		}
 

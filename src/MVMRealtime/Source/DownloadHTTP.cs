@@ -78,6 +78,7 @@ namespace SOLRILIN
 			
 				if (!m_httpwebresponse.StatusDescription.ToString().Trim().Equals("OK"))
 				{					
+					m_httpwebresponse.Close();
 					return;
 				}
 									
