@@ -593,7 +593,7 @@ namespace SOLRILIN
                         nNegMAA = nNegMA / m_nPeriod;
                         if (nNegMAA != 0f)
                             RSIB = nPosMAA / nNegMAA;
-                        RSIA = 100 - (100 / (1 + RSIB));
+                        RSIA = nNegMAA != 0f ? 100 - (100 / (1 + RSIB)) : 100f;
                         m_nTotalTicks[i] = RSIA;
                         flag = true;
                     }
@@ -617,7 +617,7 @@ namespace SOLRILIN
                         nNegMAA = nNegMA;
                         if (nNegMAA != 0f)
                             RSIB = nPosMAA / nNegMAA;
-                        RSIA = 100 - (100 / (1 + RSIB));
+                        RSIA = nNegMAA != 0f ? 100 - (100 / (1 + RSIB)) : 100f;
                         m_nTotalTicks[i] = RSIA;
                         nIteration++;
                     }
@@ -640,8 +640,8 @@ namespace SOLRILIN
                 if (m_nTotalTicks == null || m_nTotalTicks.Length == 0)
                     return;
                 m_nPx = f_nPx;
-                m_nMax = m_nTotalTicks[m_nPeriod];
-                m_nMin = m_nTotalTicks[m_nPeriod];
+                m_nMax = m_nTotalTicks[f_nStartIndex];
+                m_nMin = m_nTotalTicks[f_nStartIndex];
 
                 for (int i = f_nStartIndex; i < f_nEndIndex; i++)
                 {
