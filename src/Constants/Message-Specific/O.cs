@@ -333,9 +333,9 @@ namespace SOLRILIN.Constants
                 else
                 {
                     // Read Instrument Name
-                    m_btSymbol = Utilities.processDataTypeString(f_objBinaryReader, f_nHeaderDataType[6], 6);
+                    m_btInstrument = Utilities.processDataTypeString(f_objBinaryReader, f_nHeaderDataType[6], 6);
                     // Read Scrip Name
-                    m_btInstrument = Utilities.processDataTypeString(f_objBinaryReader, f_nHeaderDataType[7], 10);
+                    m_btSymbol = Utilities.processDataTypeString(f_objBinaryReader, f_nHeaderDataType[7], 10);
                 }
                 // Read Expiry Date
                 m_nExpiryDate = Utilities.processDataType(f_objBinaryReader, f_nHeaderDataType[8], f_nBaseValue);
