@@ -79,6 +79,7 @@ namespace SOLRILIN
 		{
 			m_strNewsId = f_strNewsId;
 			this.lblNewsHeadline.Text = f_strNewsHeadline;
+			this.lblMore.Text = f_nMore == 1 ? "more..." : String.Empty;
 			if (f_nMore == 1) this.lblMore.Visible = true;
 		}
 	}
