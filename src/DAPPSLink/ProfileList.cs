@@ -211,7 +211,7 @@ namespace SOLRILIN
 				{
 					string strCondition = (string)enumKeys.Current;
 					int nSetPrice = Convert.ToInt32((string)objTagData.htAlerts[strCondition]);
-					strAlerts[nCount] = objTagData.m_strScripDesc + " LTP " + getOperator(strCondition) + objTagData.m_nPrice + "=" + objTagData.m_strKeyOfData;
+					strAlerts[nCount] = objTagData.m_strScripDesc + " LTP " + getOperator(strCondition) + nSetPrice + "=" + objTagData.m_strKeyOfData;
 					nCount++;
 				}
 			}
@@ -234,7 +234,7 @@ namespace SOLRILIN
 			{
 				string strCondition = (string)enumKeys.Current;
 				int nSetPrice = Convert.ToInt32((string)objTagData.htAlerts[strCondition]);
-				strAlerts[nCount] = objTagData.m_strScripDesc + " LTP " + getOperator(strCondition) + objTagData.m_nPrice;
+				strAlerts[nCount] = objTagData.m_strScripDesc + " LTP " + getOperator(strCondition) + nSetPrice;
 				nCount++;
 			}
 			string[] strReturn = new string[nCount];
