@@ -46,7 +46,16 @@ namespace SOLRILIN.ServerStructs
 				{
 					return -1;
 				}
-				f_objStream.Read(m_btMessage, 0, m_nMsgLength);
+				int nRead = 0;
+				while(nRead < m_nMsgLength)
+				{
+					int nCount = f_objStream.Read(m_btMessage, nRead, m_nMsgLength - nRead);
+					if(nCount <= 0)
+					{
+						return -1;
+					}
+					nRead += nCount;
+				}
 				return 0;
 			}
 			catch(Exception)
