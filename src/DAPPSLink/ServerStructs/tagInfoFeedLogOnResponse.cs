@@ -52,8 +52,8 @@ namespace SOLRILIN.ServerStructs
 				}
 				BinaryReader objReader = new BinaryReader(f_objStream);
 				m_nErrorCode = IPAddress.NetworkToHostOrder(objReader.ReadInt32());
-				f_objStream.Read(m_btReplyText, 0, 256);
-				f_objStream.Read(m_btUserId, 0, 16);
+				m_btReplyText = objReader.ReadBytes(256);
+				m_btUserId = objReader.ReadBytes(16);
 				m_nUserCategory = IPAddress.NetworkToHostOrder(objReader.ReadInt32());
 				m_nUserStatus = IPAddress.NetworkToHostOrder(objReader.ReadInt16());
 				m_nCheckProfileBased = IPAddress.NetworkToHostOrder(objReader.ReadInt16());
