@@ -43,7 +43,7 @@ namespace SOLRILIN.ServerStructs
 				m_nInstrumentType = IPAddress.NetworkToHostOrder(objReader.ReadInt32());
 				m_nMsgCode = IPAddress.NetworkToHostOrder(objReader.ReadInt32());
 				m_nMsgTimeStamp = IPAddress.NetworkToHostOrder(objReader.ReadInt32());
-				f_objStream.Read(m_btMsgVersion, 0, 12);
+				m_btMsgVersion = objReader.ReadBytes(12);
 				m_nMsgLength = IPAddress.NetworkToHostOrder(objReader.ReadInt32());
 				return 0;
 			}
