@@ -45,9 +45,9 @@ namespace SOLRILIN.ServerStructs
 				}
 				BinaryReader objReader = new BinaryReader(f_objStream);
 				m_nErrorCode = IPAddress.NetworkToHostOrder(objReader.ReadInt32());
-				f_objStream.Read(m_btReplyText, 0, 256);
-				f_objStream.Read(m_btUserId, 0, 16);
-				f_objStream.Read(m_btServerIPAddress, 0, 51);
+				m_btReplyText = objReader.ReadBytes(256);
+				m_btUserId = objReader.ReadBytes(16);
+				m_btServerIPAddress = objReader.ReadBytes(51);
 				m_nServerPortNo = IPAddress.NetworkToHostOrder(objReader.ReadInt32());
 				return 0;
 			}
