@@ -339,7 +339,7 @@ namespace SOLRILIN
             lblSymbol.Text = f_strSymbol;
             this.lblBaseConract.Text = f_strBaseContract;
             this.lblFutureContract.Text = f_strFutureContract;
-            if (Convert.ToDouble(f_strBasePrice) > 0 && Convert.ToDouble(f_strFuturePrice) > 0)
+            if (f_strBasePrice.Trim() != string.Empty && f_strFuturePrice.Trim() != string.Empty && Convert.ToDouble(f_strBasePrice) > 0 && Convert.ToDouble(f_strFuturePrice) > 0)
             {
                 if (f_strBasePrice.Trim() != string.Empty)
                     SetPriceColor(this.lblBasePrice, f_strBasePrice);
