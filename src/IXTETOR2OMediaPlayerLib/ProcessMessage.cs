@@ -885,7 +885,9 @@ namespace SOLRILIN
                     }
                 }
 
-                Bitmap _objBmp = new Bitmap(_objRespStrm);
+                Bitmap _objBmp;
+                using (Bitmap _objTmpBmp = new Bitmap(_objRespStrm))
+                    _objBmp = new Bitmap(_objTmpBmp);
 
                 _objRespStrm.Close();
 
