@@ -558,7 +558,7 @@ namespace SOLRILIN
 			{
                 if (null != LBSSocket)
                 {
-                    LBSSocket.Shutdown(SocketShutdown.Both);
+                    try { LBSSocket.Shutdown(SocketShutdown.Both); } catch (Exception) { }
                     LBSSocket.Close();
                     LBSSocket = null;
                 }
