@@ -76,7 +76,7 @@ namespace SOLRILIN
 		{
 			if(FindData(f_strKey)) 
 			{
-				Data objOldData		= GetData(f_strKey);
+				Data objOldData		= GetExactData(f_strKey);
 				m_objArrayList.Remove(objOldData);
 				f_objData.m_strKey		= f_strKey;
 				m_objArrayList.Add(f_objData);
@@ -97,10 +97,21 @@ namespace SOLRILIN
 		{
 			if(FindData(f_strKey)) 
 			{
-				Data objOldData = GetData(f_strKey);
+				Data objOldData = GetExactData(f_strKey);
 				m_objArrayList.Remove(objOldData);
 			}
 			return true;
+		}
+
+		private Data GetExactData(string f_strKey)
+		{
+			Data objReturnData = null;
+			foreach(Data objData in m_objArrayList)
+			{
+				if(objData.m_strKey.Equals(f_strKey))
+					objReturnData = objData;
+			}
+			return objReturnData;
 		}
 		/// <summary>
 		/// Removes all the items in the list
