@@ -1321,7 +1321,7 @@ namespace SOLRILIN
 
 			for(int i=0;i<lstViewSecurities.Items.Count;i++)
 			{
-				if(lstViewSecurities.Items[i].Selected ||lstViewSecurities.Items[i].Checked)
+				if(lstViewSecurities.Items[i].Checked)
 					count++;
 			}						
 
