@@ -144,9 +144,9 @@ namespace SOLRILIN.Constants
 
                 for (Int32 i = 0; i < 5; i++)
                 {
-                    m_nAskQty[i] = Utilities.processDataType(f_objBinaryReader, f_nHeaderDataType[37+i*3], f_nBaseValue);
-                    m_nAskPrice[i] = Utilities.processDataType(f_objBinaryReader, f_nHeaderDataType[38+i*3], f_nBaseValue);
-                    m_nAskNoOfOrder[i] = Utilities.processDataType(f_objBinaryReader, f_nHeaderDataType[39+i*3], f_nBaseValue);
+                    m_nAskQty[i] = Utilities.processDataType(f_objBinaryReader, f_nHeaderDataType[49+i*3], f_nBaseValue);
+                    m_nAskPrice[i] = Utilities.processDataType(f_objBinaryReader, f_nHeaderDataType[50+i*3], f_nBaseValue);
+                    m_nAskNoOfOrder[i] = Utilities.processDataType(f_objBinaryReader, f_nHeaderDataType[51+i*3], f_nBaseValue);
                 }
   
                 SetValues(f_nMsgTimeStamp);
