@@ -29,10 +29,12 @@ namespace SOLRILIN
 				StreamReader objStreamReader;
 				objStreamReader = System.IO.File.OpenText(m_strIniFilename);
 
-				strLines=new string[100];	// Max 100 lines are allowed
+				strLines=new string[100];	// Initial capacity of 100 lines, grown as needed
 				
 				while((strReadLine= objStreamReader.ReadLine())!=null)
 				{
+					if(nLength==strLines.Length)
+						Array.Resize(ref strLines,strLines.Length*2);
 					strLines[nLength]=strReadLine;
 					nLength++;
 				}
@@ -53,10 +55,10 @@ namespace SOLRILIN
 						if(strLines[nIndex].IndexOf("=")>0)
 						{
 							strEquals=Split(strLines[nIndex],"=");
-							if(strEquals.Length==2)
+							if(strEquals.Length>=2)
 							{
 								strkey=strEquals[0];
-								strValue=strEquals[1];
+								strValue=strLines[nIndex].Substring(strkey.Length+1);
 								WriteKey(strSectionName,strkey,strValue);
 							}
 						}
@@ -99,7 +101,7 @@ namespace SOLRILIN
 				while(objEnumerator.MoveNext())
 				{
 					objIniFileSection=(IniFileSection)objEnumerator.Current;
-					if(objIniFileSection.m_strSectionName.CompareTo(f_strSectionName)==0)
+					if(objIniFileSection.m_strSectionName.CompareTo(f_strSectionName)==0 && objIniFileSection.FindEntry(f_strKeyName))
 					{
 						f_strKeyValue=objIniFileSection.GetValue(f_strKeyName);
 					}
@@ -122,7 +124,7 @@ namespace SOLRILIN
 				while(objEnumerator.MoveNext())
 				{
 					objIniFileSection=(IniFileSection)objEnumerator.Current;
-					if(objIniFileSection.m_strSectionName.CompareTo(f_strSectionName)==0)
+					if(objIniFileSection.m_strSectionName.CompareTo(f_strSectionName)==0 && objIniFileSection.FindEntry(f_strKeyName))
 					{
 						f_nKeyValue=Convert.ToInt32(objIniFileSection.GetValue(f_strKeyName));
 					}
