@@ -211,7 +211,7 @@ namespace SOLRILIN
 				return;
 			}
 
-			string		l_strPrice			=	Convert.ToString(Convert.ToDouble(txtPrice.Text) * Math.Pow(10, Convert.ToDouble(m_objTagData.m_strLTP)));
+			string		l_strPrice			=	Convert.ToString(Math.Round(Convert.ToDouble(txtPrice.Text) * Math.Pow(10, Convert.ToDouble(m_objTagData.m_strLTP))));
 			string		l_strDirectionType	=	Convert.ToString(cmbAlertType.SelectedIndex  + 1) + Convert.ToString(cmbDirection.SelectedIndex);
 			Utilities.DisplayStatusBar("Adding...");
 			AppConstants.m_objProcessMessage.SendAddOrRemoveAlertRequest(m_objTagData.m_nSegmentId,
