@@ -126,7 +126,7 @@ namespace SOLRILIN
                         if (objTagData.htAlerts.Count > 0)
                         {
                             string[] strAlertDesc = getAlertDesc(objTagData);
-                            for (int i = 0; i < strAlertDesc.Length; i++)
+                            for (int i = 0; i < strAlertDesc.Length && nRowPos < m_nNoOfRows; i++)
                             {
                                 paProfileRows[nRowPos].SetData(strAlertDesc[i], strAlertDesc[i]);
                                 nRowPos++;
