@@ -224,6 +224,9 @@ namespace SOLRILIN {
             }
             Insurance objInsurance = new Insurance();
             objInsurance = (Insurance)ProcessMessage.m_insurancelist.GetData(m_strSelectedIndexCode);
+            if (objInsurance == null) {
+                return;
+            }
             frmInsuranceDetails frmPopupInsurance = new frmInsuranceDetails();
             frmPopupInsurance.TopLevel = false;
             frmPopupInsurance.Parent = this;

@@ -312,6 +312,8 @@ namespace SOLRILIN
             }
 			MutualFund				objMutualFund = new MutualFund();
 			objMutualFund = (MutualFund)(ProcessMessage.m_mutualfundlist.GetData(this.m_strSelectedIndexCode));			
+			if (objMutualFund == null)
+				return;
 			frmMutualFundDetails frmfMutualFund = new frmMutualFundDetails();
 			frmfMutualFund.TopLevel = false;
 			frmfMutualFund.Parent= this;
