@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
@@ -79,6 +80,31 @@ namespace SOLRILIN.Tests
 				QuoteServerFixture.Invoke(objBestFive, "btnClose_Click", null, EventArgs.Empty);
 			}
 			Assert.Null(AppConstants.fBestFiveDetails);
+		}
+
+		// A burst of blocks past 2 KB and the chunks that follow it are all taken apart, one block a call, in order.
+		[Fact]
+		public void EveryBlockOfABurstIsTakenApartInOrder()
+		{
+			byte[][] baBlocks = Enumerable.Range(0, 100).Select(i => QuoteServer.Frame.Wrap(QuoteServer.Frame.Message(1, 1, i, new byte[60]))).ToArray();
+			Queue objQueue = ProcessMessage.m_objMsgBtArrayQueue;
+			object[] objPending = objQueue.ToArray();
+			objQueue.Clear();
+			try
+			{
+				ProcessMessage objProcess = new ProcessMessage();
+				objProcess.RecieveMessage(baBlocks.Take(50).SelectMany(b => b).ToArray());
+				Assert.True(objProcess.m_btDatabuffer.Length > 2048);
+				foreach (byte[] baBlock in baBlocks.Skip(50))
+					objProcess.RecieveMessage(baBlock);
+				Assert.Equal(Enumerable.Range(0, 51), objQueue.Cast<byte[]>().Select(m => QuoteServer.Frame.Int32(m, 10)));
+			}
+			finally
+			{
+				objQueue.Clear();
+				foreach (object objMessage in objPending)
+					objQueue.Enqueue(objMessage);
+			}
 		}
 	}
 }

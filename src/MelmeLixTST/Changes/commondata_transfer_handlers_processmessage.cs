@@ -185,7 +185,7 @@ namespace SOLRILIN
             string strTemp = String.Empty;
             try
             {
-                if (m_btDatabuffer == null || m_btDatabuffer.Length < 2048)
+                if (f_btDeCompressedData != null)
                 {
                     if (f_btDeCompressedData.Length > 0)
                     {
@@ -220,7 +220,7 @@ namespace SOLRILIN
                     return 1;
                 }
 
-                strTemp = Utilities.GetString(m_btDatabuffer).Trim();
+                strTemp = Utilities.GetString(m_btDatabuffer);
 
                 int index = strTemp.IndexOf("<DATA>\r\n");
                 if (index < 0) // 8 is the length of <DATA>\r\n
