@@ -134,7 +134,7 @@ namespace SOLRILIN
 				m_nTempStartIndex = m_nStartIndex;
 				m_nNewStartIndex = m_nStartIndex;
 				m_nNewEndIndex = m_nEndIndex;
-				m_objIntraDayTicks.Clear();
+				m_objIntraDayTicks = new Vector();
 				m_nNoOfTick = m_nEndIndex - m_nStartIndex;
 				if((m_nStartIndex > f_objData.Count) || (m_nEndIndex > f_objData.Count) || (m_nStartIndex<0) || (m_nEndIndex<0))
 				{
@@ -244,6 +244,11 @@ namespace SOLRILIN
 									{
 										m_nMin = ((Tick)f_objData.elementAt(i)).m_nVolume;
 									}
+								}
+								if(m_nMax-m_nMin ==0)
+								{
+									m_nMax = m_nMax+5;
+									m_nMin = m_nMin-5;
 								}
 								l_nDiff = m_nMax - m_nMin;
 								m_nMax = m_nMax + ((1*l_nDiff)/100);
