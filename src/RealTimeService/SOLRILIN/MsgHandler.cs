@@ -290,7 +290,7 @@ namespace SOLRILIN
 					}
 					if(AppConstants.fProfile != null)
 					{
-						AppConstants.fMarketWatch.FillProfileCombo();
+						AppConstants.fProfile.FillProfileCombo();
 					}
 				}
 
