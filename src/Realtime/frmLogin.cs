@@ -374,11 +374,13 @@ namespace SOLRILIN
 					AppConstants.m_bOnlineLogin = true;
 					AppConstants.m_bLoggedIn = false;
 					this.ImgBtnConnectionStatus.ButtonImage = "ViewOnline.bmp";
-					LoginProcess(AppConstants.m_bOnlineLogin);
+					if(!LoginProcess(AppConstants.m_bOnlineLogin))
+						AppConstants.m_bSentLoginRequest = false;
 			}
 			catch(System.Exception e)
 			{
 				AppConstants.WriteLog("frmLogin-LoginSubmit "+e.ToString());
+				AppConstants.m_bSentLoginRequest = false;
 			}
 		}
 
