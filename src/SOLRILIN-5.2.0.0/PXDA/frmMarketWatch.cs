@@ -721,7 +721,7 @@ namespace SOLRILIN
 					AppConstants.m_objProcessMessage.SendInteractiveChartRequest(objSelectedTagdata.m_nInstrumentId,
 						objSelectedTagdata.m_nSegmentId,objSelectedTagdata.m_strKeyOfData,4);
 				}					
-				if(AppConstants.m_ChartData == null)
+				if(objSelectedTagdata == null || AppConstants.m_ChartData == null)
 				{
 					AppConstants.ShowAlert("Chart data is not available for this scrip","MVMP");
 					return;
