@@ -102,7 +102,7 @@ namespace SOLRILIN
 
         public bool ConnectToInteractiveServer()
         {
-            if (InteractiveSocket == null)
+            if (InteractiveSocket == null || !InteractiveSocket.Connected)
             {
                 try
                 {
@@ -129,7 +129,7 @@ namespace SOLRILIN
             {
                 if (InteractiveSocket.Connected)
                     AppConstants.m_objProcessMessage.InteractiveSocketReceiveMessage();
-                return true;
+                return InteractiveSocket.Connected;
             }
             catch (Exception e)
             {
