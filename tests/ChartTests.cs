@@ -53,6 +53,21 @@ namespace SOLRILIN.Tests
 				Fixture.Field<Button>(f, "btnZMinus").PerformClick();
 				Assert.Equal(n, f.chartCanvas.m_nFrameSize);
 				Assert.Equal(0, f.chartCanvas.m_nSlideStartIndex);
+
+				// a Super Trend with a negative multiplier draws the band of its size
+				Func<string, float[]> superTrend = f_strMultiplier =>
+				{
+					Fixture.Invoke(f, "btnIndicators_Click", null, EventArgs.Empty);
+					frmIndicators objIndicators = Application.OpenForms.OfType<frmIndicators>().Single();
+					Fixture.Field<ComboBox>(objIndicators, "cmbIndicator").SelectedIndex = AppConstants.INDICATOR_SUPER_TREND;
+					Fixture.Field<TextBox>(objIndicators, "txtPeriod").Text = "5";
+					Fixture.Field<TextBox>(objIndicators, "txtMultiplier").Text = f_strMultiplier;
+					Fixture.Invoke(objIndicators, "btnOK_Click", null, EventArgs.Empty);
+					return Fixture.Field<float[]>(Fixture.Field<Indicators>(f.chartCanvas, "m_objIndicator"), "m_nTotalTicks");
+				};
+				float[] nBand = superTrend("2");
+				Assert.Contains(nBand, v => v > 0);
+				Assert.Equal(nBand, superTrend("-2"));
 			}
 			finally
 			{

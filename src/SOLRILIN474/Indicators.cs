@@ -226,8 +226,9 @@ namespace SOLRILIN
                 m_nTotalTicks[nIndex] = 0;
                 m_nColorArray[nIndex]=AppConstants.m_objColorGreen;
                 Tick objTick=(Tick)f_objData.elementAt(nIndex);
+                float fPrevClose = ((Tick)f_objData.elementAt(nIndex - 1)).m_nLTP;
 
-                fATRAggregate = fATRAggregate + Math.Max(Math.Max(Math.Abs(objTick.m_nHigh - objTick.m_nLow), Math.Abs(objTick.m_nHigh - objTick.m_nLTP)), Math.Abs(objTick.m_nLow - objTick.m_nLTP));
+                fATRAggregate = fATRAggregate + Math.Max(Math.Max(Math.Abs(objTick.m_nHigh - objTick.m_nLow), Math.Abs(objTick.m_nHigh - fPrevClose)), Math.Abs(objTick.m_nLow - fPrevClose));
             }
             if(m_nPeriod!=1)
                 fATRAggregate = fATRAggregate / (m_nPeriod -1);
@@ -235,7 +236,8 @@ namespace SOLRILIN
             for (int nIndex = m_nPeriod; nIndex < nCount; nIndex++)
             {
                 Tick objTick=(Tick)f_objData.elementAt(nIndex);
-                fTrueRange = Math.Max(Math.Max(Math.Abs(objTick.m_nHigh - objTick.m_nLow), Math.Abs(objTick.m_nHigh - objTick.m_nLTP)), Math.Abs(objTick.m_nLow - objTick.m_nLTP));
+                float fPrevClose = ((Tick)f_objData.elementAt(nIndex - 1)).m_nLTP;
+                fTrueRange = Math.Max(Math.Max(Math.Abs(objTick.m_nHigh - objTick.m_nLow), Math.Abs(objTick.m_nHigh - fPrevClose)), Math.Abs(objTick.m_nLow - fPrevClose));
                 fATR = ((fTrueRange) + (fATRAggregate * (m_nPeriod - 1))) / (m_nPeriod);
                 fATRAggregate = fATR;
 
@@ -252,7 +254,7 @@ namespace SOLRILIN
 
         public void UpTrendComputation(float f_nLTP, float f_nMedianPrice, float f_nATR, int f_nCounter)
         {
-            float fUpTrendValue = f_nMedianPrice - (f_nATR * m_nMultiplier);
+            float fUpTrendValue = f_nMedianPrice - (f_nATR * Math.Abs(m_nMultiplier));
            
             if (m_bTrendFirstValueFlag)
             {
@@ -279,7 +281,7 @@ namespace SOLRILIN
 
         public void DownTrendComputation(float f_nLTP, float f_nMedianPrice, float f_nATR, int f_nCounter)
         {
-            float fDowntrendValue = f_nMedianPrice + (f_nATR * m_nMultiplier);
+            float fDowntrendValue = f_nMedianPrice + (f_nATR * Math.Abs(m_nMultiplier));
             if (m_bTrendFirstValueFlag)
             {
                 m_nSuperTrendAggregated = fDowntrendValue;
