@@ -275,7 +275,7 @@ namespace SOLRILIN
 				if(m_objTagData==null || m_objTagData.Length==0)
 					return;
 				
-				TagData objTag = new TagData();
+				TagData objTag = null;
 				m_objTagDataTemp = new TagData[m_objTagData.Length-1];
 				for(int i=0;i<m_objTagData.Length;i++)
 				{

@@ -453,7 +453,7 @@ namespace SOLRILIN
 		{
 			if(m_strSelectedIndexCode.Trim().Equals(string.Empty)) return;
 
-			if (m_objTagData.Length <= 0) return;
+			if (m_objTagData == null || m_objTagData.Length <= 0) return;
 
 			if (!m_strSourceForm.Equals(string.Empty))
 			{
@@ -465,7 +465,7 @@ namespace SOLRILIN
 					return;
 				}
 
-				TagData objTagData = new TagData();
+				TagData objTagData = null;
 				
 				m_objTagDataTemp = new TagData[m_objTagData.Length - 1];
 				
@@ -744,7 +744,7 @@ namespace SOLRILIN
 
 
 			TagData tgTagData=null;
-			for (int n = 0; n < m_objTagData.Length; n++)
+			for (int n = 0; m_objTagData != null && n < m_objTagData.Length; n++)
 			{					
 				if(m_strSelectedIndexCode.Trim().Equals(m_objTagData[n].m_nSegmentId + "*"+ m_objTagData[n].m_nInstrumentId + "*" + m_objTagData[n].m_strKeyOfData))
 				{
