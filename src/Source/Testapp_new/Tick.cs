@@ -28,6 +28,7 @@ namespace SOLRILIN
 
 		public Tick(long f_nDateTime ,float f_nLTP , float f_nOpen ,float f_nHigh , float f_nLow , float f_nPreviousClose , long f_nVolume , string f_strDateTime)
 		{
+			m_nTime = f_nDateTime;
 			m_nLTP = f_nLTP;
 			m_nOpen = f_nOpen;
 			m_nHigh =f_nHigh;
