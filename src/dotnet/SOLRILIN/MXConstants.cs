@@ -77,10 +77,10 @@ namespace SOLRILIN.Constants
 				m_nInstId = f_nInstId;
 				m_nFTCode			= Utilities.processDataType(f_objBinaryReader,f_nHeaderDataType[5],f_nBaseValue);
 				m_btInstrument		= Utilities.processDataTypeString(f_objBinaryReader,f_nHeaderDataType[6],6);
-				m_btSymbol			= Utilities.processDataTypeString(f_objBinaryReader,f_nHeaderDataType[6],10);
+				m_btSymbol			= Utilities.processDataTypeString(f_objBinaryReader,f_nHeaderDataType[7],10);
 				m_nExpiryDate		= Utilities.processDataType(f_objBinaryReader,f_nHeaderDataType[8],f_nBaseValue);
 				m_nStrikePrice		= Utilities.processDataType(f_objBinaryReader,f_nHeaderDataType[9],f_nBaseValue);				
-				m_btOptionType		= Utilities.processDataTypeString(f_objBinaryReader,f_nHeaderDataType[6],2);
+				m_btOptionType		= Utilities.processDataTypeString(f_objBinaryReader,f_nHeaderDataType[10],2);
 				m_nOpenInterest		= Utilities.processDataType(f_objBinaryReader,f_nHeaderDataType[11],f_nBaseValue);
 				m_btMarketType		= Utilities.processDataTypeString(f_objBinaryReader,0,1);				
 				m_strKeyOfData		= createKey(m_nFTCode,Utilities.RemoveNull(Utilities.GetString(m_btInstrument)),m_nExpiryDate,m_nStrikePrice,
