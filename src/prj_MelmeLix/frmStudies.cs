@@ -283,18 +283,18 @@ namespace SOLRILIN
 			
 			try
 			{
-				AppConstants.fChart.setStudy(true);
 				m_nPeriod = Convert.ToInt32(this.txtPeriod.Text);
 				m_nShortPeriod = Convert.ToInt32(this.txtShortPeriod.Text);
 				m_nLongPeriod = Convert.ToInt32(this.txtLongPeriod.Text);
 				m_nStudyType = Convert.ToInt32(this.cmbStudies.SelectedIndex);
+				AppConstants.fChart.setStudy(true);
 				AppConstants.fChart.setStudiesValues(true,m_nStudyType, m_nPeriod, m_nShortPeriod, m_nLongPeriod);
 				AppConstants.fChart.SetData();
 				this.Close();
 			}
 			catch(Exception exc)
 			{
-				exc.ToString();
+				AppConstants.ShowAlert("Please enter proper data","MVMP");
 			}
 		}
 		#endregion
