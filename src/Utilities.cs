@@ -678,8 +678,7 @@ namespace SOLRILIN
         {
             DateTime strCTime = System.DateTime.Parse(f_strTime);
             DateTime strTime = System.DateTime.Now;
-            TimeSpan span = new TimeSpan();
-            span = strTime.Subtract(strCTime);
+            TimeSpan span = strTime.Subtract(strCTime);
             double aa = span.TotalSeconds;
 
             string[] strAAA = Utilities.Split(aa.ToString().Trim(), ".");

@@ -122,7 +122,7 @@ namespace SOLRILIN
 				{
 					if(nLoopIndex < m_nNoOfScrips)
 					{
-						objTagData = (TagData)m_objTagData[nLoopIndex];
+						objTagData = m_objTagData[nLoopIndex];
                         if (objTagData.htAlerts.Count > 0)
                         {
                             string[] strAlertDesc = getAlertDesc(objTagData);
@@ -283,7 +283,7 @@ namespace SOLRILIN
                     {
                         if (strAlertDesc.Equals(m_strSelectedIndexCode))
                         {
-                            objTag = (TagData)m_objTagData[i];
+                            objTag = m_objTagData[i];
                             break;
                         }
                     }
@@ -360,7 +360,7 @@ namespace SOLRILIN
                 {
                     if (strAlertDesc.Equals(m_strSelectedIndexCode))
                     {
-                        objTag = (TagData)m_objTagData[i];
+                        objTag = m_objTagData[i];
                         break;
                     }
                 }

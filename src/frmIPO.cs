@@ -278,8 +278,7 @@ namespace SOLRILIN
 				return;
 			}
 
-			IPO l_objIPO = new IPO();
-			l_objIPO = (IPO)ProcessMessage.m_ipolist.GetData(m_strSelectedIndexCode);
+			IPO l_objIPO = (IPO)ProcessMessage.m_ipolist.GetData(m_strSelectedIndexCode);
 			
 			frmIPODetails l_objfrmIPODetails = new frmIPODetails();
 			l_objfrmIPODetails.TopLevel = false;

@@ -365,9 +365,7 @@ namespace SOLRILIN
 				return;
 			}
 
-			IndexInfo objIndexInfo = new IndexInfo();
-
-			objIndexInfo = (IndexInfo)ProcessMessage.m_indexinfolist.GetData(m_strSelectedIndexCode);
+			IndexInfo objIndexInfo = (IndexInfo)ProcessMessage.m_indexinfolist.GetData(m_strSelectedIndexCode);
 
 			if(objIndexInfo ==null)
 			{

@@ -222,8 +222,7 @@ namespace SOLRILIN {
                  AppConstants.ShowAlert("No records to view details","MVMP");
                 return;
             }
-            Insurance objInsurance = new Insurance();
-            objInsurance = (Insurance)ProcessMessage.m_insurancelist.GetData(m_strSelectedIndexCode);
+            Insurance objInsurance = (Insurance)ProcessMessage.m_insurancelist.GetData(m_strSelectedIndexCode);
             if (objInsurance == null) {
                 return;
             }

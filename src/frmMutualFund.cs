@@ -310,8 +310,7 @@ namespace SOLRILIN
 				AppConstants.ShowAlert("No records to view details", "MVMP");
                 return;
             }
-			MutualFund				objMutualFund = new MutualFund();
-			objMutualFund = (MutualFund)(ProcessMessage.m_mutualfundlist.GetData(this.m_strSelectedIndexCode));			
+			MutualFund				objMutualFund = (MutualFund)(ProcessMessage.m_mutualfundlist.GetData(this.m_strSelectedIndexCode));			
 			if (objMutualFund == null)
 				return;
 			frmMutualFundDetails frmfMutualFund = new frmMutualFundDetails();

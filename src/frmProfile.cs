@@ -475,12 +475,12 @@ namespace SOLRILIN
 				{
 					if(m_strSelectedIndexCode.Equals(m_objTagData[n].m_nSegmentId + "*"+ m_objTagData[n].m_nInstrumentId + "*" + m_objTagData[n].m_strKeyOfData))
 					{
-						objTagData = (TagData) m_objTagData[n];
+						objTagData = m_objTagData[n];
 					}
 					else
 					{
 						if(nTempProfileIndex < m_objTagDataTemp.Length) 
-							m_objTagDataTemp[nTempProfileIndex] = (TagData)m_objTagData[n];
+							m_objTagDataTemp[nTempProfileIndex] = m_objTagData[n];
 						nTempProfileIndex += 1;
 					}
 				}
@@ -716,7 +716,7 @@ namespace SOLRILIN
 			{
 				System.Text.StringBuilder sbScripOrder = new System.Text.StringBuilder();
 				TagData tgTagData;
-				tgTagData = (TagData)m_objTagData[n];				
+				tgTagData = m_objTagData[n];				
 				sbScripOrder.Append(tgTagData.m_nSegmentId).Append("^").Append(tgTagData.m_nInstrumentId)
 					.Append("^").Append(tgTagData.m_strKeyOfData);
 				if (n < nLength -1) //- Not needed for last record

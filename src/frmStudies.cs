@@ -286,7 +286,7 @@ namespace SOLRILIN
 				m_nPeriod = Convert.ToInt32(this.txtPeriod.Text);
 				m_nShortPeriod = Convert.ToInt32(this.txtShortPeriod.Text);
 				m_nLongPeriod = Convert.ToInt32(this.txtLongPeriod.Text);
-				m_nStudyType = Convert.ToInt32(this.cmbStudies.SelectedIndex);
+				m_nStudyType = this.cmbStudies.SelectedIndex;
 				AppConstants.fChart.setStudy(true);
 				AppConstants.fChart.setStudiesValues(true,m_nStudyType, m_nPeriod, m_nShortPeriod, m_nLongPeriod);
 				AppConstants.fChart.SetData();
