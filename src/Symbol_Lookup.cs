@@ -525,7 +525,7 @@ namespace SOLRILIN
 			lstViewSecurities.Clear();
 			Utilities.GetInstrumentIdAndMarketSegmentId(ref m_nInstID,ref m_nMktSegId,cmbInstrument.Text,cmbExchange.Text);
 
-			if(m_nMktSegId==3 && m_nInstID==1)
+			if(m_nMktSegId==AppConstants.SEGMENT_BSE && m_nInstID==1)
 			{
 				lblSearch1.Visible=true;
 				txtSearch1.Visible=true;	
@@ -548,7 +548,7 @@ namespace SOLRILIN
 				lblInstType.Visible = false;
 				lblTradeType.Visible=false;
 			}
-			else if(m_nMktSegId==4 && m_nInstID==1)
+			else if(m_nMktSegId==AppConstants.SEGMENT_NSE && m_nInstID==1)
 			{
 				lblSearch1.Visible=true;
 				txtSearch1.Visible=true;	
@@ -571,7 +571,7 @@ namespace SOLRILIN
 				lblInstType.Visible = false;
 				lblTradeType.Visible=false;
 			}
-			else if(m_nMktSegId == 24)
+			else if(m_nMktSegId == AppConstants.SEGMENT_CCIL)
 			{								
 				cmbInstType.Visible = true;
 				cmbTradingType.Visible = true;
@@ -593,7 +593,7 @@ namespace SOLRILIN
 
 				FillComboForCCIL();
 			}
-			else if(m_nMktSegId == 7)
+			else if(m_nMktSegId == AppConstants.SEGMENT_LME)
 			{								
 				cmbInstType.Visible = true;
 				cmbTradingType.Visible = true;
@@ -615,7 +615,7 @@ namespace SOLRILIN
 
 				FillComboForLME();
 			}
-			else if( (m_nMktSegId == 4  || m_nMktSegId == 45 ) && (m_nInstID == 2 || m_nInstID == 4 || m_nInstID == 1) )
+			else if( (m_nMktSegId == AppConstants.SEGMENT_NSE  || m_nMktSegId == AppConstants.SEGMENT_SGX ) && (m_nInstID == 2 || m_nInstID == 4 || m_nInstID == 1) )
 			{
 				if(cmbInstrument.Text.Equals("FUTIDX")  || cmbInstrument.Text.Equals("FUTSTK" )||cmbInstrument.Text.Equals("WDM")||cmbInstrument.Text.Equals("FUTURE"))
 				{					
@@ -666,10 +666,10 @@ namespace SOLRILIN
 					lblTradeType.Visible=false;
 				}					
 			}				
- 			else if( ( (m_nMktSegId == 2 || m_nMktSegId == 9 || m_nMktSegId == 35 || m_nMktSegId == 34 || m_nMktSegId == 5 || m_nMktSegId == 8) && m_nInstID == 1) ||
-				(m_nMktSegId == 35 && m_nInstID == 2) ||
-				(m_nMktSegId == 34 && m_nInstID == 2) ||
-				(m_nMktSegId == 34 && m_nInstID == 4))
+ 			else if( ( (m_nMktSegId == AppConstants.SEGMENT_MCX || m_nMktSegId == AppConstants.SEGMENT_NCDEX || m_nMktSegId == AppConstants.SEGMENT_NCX || m_nMktSegId == AppConstants.SEGMENT_MCXSX || m_nMktSegId == AppConstants.SEGMENT_COMEX || m_nMktSegId == AppConstants.SEGMENT_NYMEX) && m_nInstID == 1) ||
+				(m_nMktSegId == AppConstants.SEGMENT_NCX && m_nInstID == 2) ||
+				(m_nMktSegId == AppConstants.SEGMENT_MCXSX && m_nInstID == 2) ||
+				(m_nMktSegId == AppConstants.SEGMENT_MCXSX && m_nInstID == 4))
 			{
 				if(m_nInstID == 1 || m_nInstID == 2 || m_nInstID == 2 || m_nInstID == 4)
 				{
@@ -742,7 +742,7 @@ namespace SOLRILIN
 					lblTradeType.Visible=false;
 				}
 			}
-			else if(m_nMktSegId == 50)
+			else if(m_nMktSegId == AppConstants.SEGMENT_BURSA_MALAYSIA)
 			{
 				lblSearch1.Visible=true;
 				txtSearch1.Visible=true;												
@@ -764,7 +764,7 @@ namespace SOLRILIN
 				lblInstType.Visible = false;
 				lblTradeType.Visible=false;
 			}
-			else if(m_nMktSegId == 52 || m_nMktSegId == 56 || m_nMktSegId == 55)
+			else if(m_nMktSegId == AppConstants.SEGMENT_SMX || m_nMktSegId == AppConstants.SEGMENT_BFX || m_nMktSegId == AppConstants.SEGMENT_GBOT)
 			{
 				if(cmbInstrument.Text.Trim() == "COM")
 				{
@@ -840,7 +840,7 @@ namespace SOLRILIN
 					return;
 				}
 			}
-			else if(m_nMktSegId == 49 || m_nMktSegId == 10 || m_nMktSegId == 54 || m_nMktSegId == 48 || m_nMktSegId == 46 || m_nMktSegId == 57)
+			else if(m_nMktSegId == AppConstants.SEGMENT_CME || m_nMktSegId == AppConstants.SEGMENT_DGCX || m_nMktSegId == AppConstants.SEGMENT_LIFFE || m_nMktSegId == AppConstants.SEGMENT_CBOT || m_nMktSegId == AppConstants.SEGMENT_ICE || m_nMktSegId == AppConstants.SEGMENT_DCE)
 			{
 				if(cmbInstrument.Text.Trim() == "FUTURE" || cmbInstrument.Text.Trim() == "FUTCOM")
 				{
@@ -954,7 +954,7 @@ namespace SOLRILIN
 
 				m_strSymbol = txtSearch1.Text.Trim().ToUpper();
 
-				if(m_nMktSegId == 4)
+				if(m_nMktSegId == AppConstants.SEGMENT_NSE)
 				{									
 					if(m_nInstID == 1)
 					{
@@ -1051,7 +1051,7 @@ namespace SOLRILIN
 						}
 					}
 				}
-				else if(m_nMktSegId == 50  || m_nMktSegId == 49 || m_nMktSegId == 10 || m_nMktSegId == 54 || m_nMktSegId == 55 || m_nMktSegId == 56 || m_nMktSegId == 52)
+				else if(m_nMktSegId == AppConstants.SEGMENT_BURSA_MALAYSIA  || m_nMktSegId == AppConstants.SEGMENT_CME || m_nMktSegId == AppConstants.SEGMENT_DGCX || m_nMktSegId == AppConstants.SEGMENT_LIFFE || m_nMktSegId == AppConstants.SEGMENT_GBOT || m_nMktSegId == AppConstants.SEGMENT_BFX || m_nMktSegId == AppConstants.SEGMENT_SMX)
 				{
 					m_strExpiryDate = txtSearch2.Text.Trim().ToUpper();
 					m_strStrikePrice = txtSearch3.Text.Trim().ToUpper();
@@ -1090,7 +1090,7 @@ namespace SOLRILIN
 						}
 					}
 				}
-				else if(m_nMktSegId == 3)
+				else if(m_nMktSegId == AppConstants.SEGMENT_BSE)
 				{					
 					
 					m_strCode = txtSearch3.Text.Trim().ToUpper();
@@ -1115,7 +1115,7 @@ namespace SOLRILIN
 						}
 					}
 				}
-				else if(m_nMktSegId == 13)
+				else if(m_nMktSegId == AppConstants.SEGMENT_PRECIOUSMETAL)
 				{					
 					if(m_strSymbol.CompareTo(string.Empty) == 0 && m_strCode.CompareTo(string.Empty) == 0)
 					{
@@ -1136,7 +1136,7 @@ namespace SOLRILIN
 						}
 					}
 				}
-				else if(m_nMktSegId == 12)
+				else if(m_nMktSegId == AppConstants.SEGMENT_INTL_FOREX)
 				{					
 					 
 					if(m_strSymbol.CompareTo(string.Empty) == 0 && m_strCode.CompareTo(string.Empty) == 0)
@@ -1158,7 +1158,7 @@ namespace SOLRILIN
 						}
 					}
 				}
-				else if(m_nMktSegId == 7)
+				else if(m_nMktSegId == AppConstants.SEGMENT_LME)
 				{					
 					m_strOptionType = cmbTradingType.Text.Trim().ToUpper();
 					m_strInstType = cmbInstType.Text.Trim().ToUpper();
@@ -1184,7 +1184,7 @@ namespace SOLRILIN
 					}
 
 				}
-				else if(m_nMktSegId == 24)
+				else if(m_nMktSegId == AppConstants.SEGMENT_CCIL)
 				{					
 					m_strOptionType = cmbTradingType.Text.Trim().ToUpper();
 					m_strInstType = cmbInstType.Text.Trim().ToUpper();
@@ -1209,8 +1209,8 @@ namespace SOLRILIN
 						}
 					}
 				}
-				else if(m_nMktSegId == 2 || m_nMktSegId == 9 || m_nMktSegId == 35 || m_nMktSegId == 34 ||
-							m_nMktSegId == 17 || m_nMktSegId == 5 || m_nMktSegId == 8 || m_nMktSegId == 46 || m_nMktSegId == 57)
+				else if(m_nMktSegId == AppConstants.SEGMENT_MCX || m_nMktSegId == AppConstants.SEGMENT_NCDEX || m_nMktSegId == AppConstants.SEGMENT_NCX || m_nMktSegId == AppConstants.SEGMENT_MCXSX ||
+							m_nMktSegId == AppConstants.SEGMENT_TPCONTRIBUTOR || m_nMktSegId == AppConstants.SEGMENT_COMEX || m_nMktSegId == AppConstants.SEGMENT_NYMEX || m_nMktSegId == AppConstants.SEGMENT_ICE || m_nMktSegId == AppConstants.SEGMENT_DCE)
 				{					
 					if(m_nInstID == 1 || m_nInstID == 2 || m_nInstID == 2 || m_nInstID == 3|| m_nInstID == 4)
 					{

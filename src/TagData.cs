@@ -70,7 +70,7 @@ namespace SOLRILIN
 
 				m_strScripDesc = strArr[2].Trim();
 
-				if(m_nSegmentId == 46)
+				if(m_nSegmentId == AppConstants.SEGMENT_ICE)
 				{
 					m_strKeyOfData = m_strKeyOfData.Replace('+','_');
 				}

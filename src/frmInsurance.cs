@@ -360,7 +360,7 @@ namespace SOLRILIN {
             string[] strSearchText = new string[4];
             strSearchText[0] = obj.m_strPolicyName;
             strSearchText[1] = obj.m_strKey;
-            strSearchText[2] = (43).ToString();
+            strSearchText[2] = AppConstants.SEGMENT_INSURANCE.ToString();
             strSearchText[3] = "1";
             AppConstants.fPMSEntry.LoadScrip(strSearchText);
         }

@@ -554,7 +554,7 @@ namespace SOLRILIN
 			string [] strArr = new string[4];
 			strArr[0] = objMutualFund.m_strSchemeName;
 			strArr[1] = objMutualFund.m_strKey;
-			strArr[2] = Convert.ToString(28);
+			strArr[2] = Convert.ToString(AppConstants.SEGMENT_MUTUALFUND);
 			strArr[3] = "1";
 			AppConstants.fPMSEntry.LoadScrip(strArr);
 		}		

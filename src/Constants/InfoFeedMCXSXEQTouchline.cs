@@ -360,7 +360,7 @@ namespace SOLRILIN.Constants
         private string createkey(int iFTCode, int sMarketType,string sSeries, int f_nSegmentId)
         {
             System.Text.StringBuilder sb = new System.Text.StringBuilder();
-            if (f_nSegmentId == 34)//EQD
+            if (f_nSegmentId == AppConstants.SEGMENT_MCXSX)//EQD
             {
                 return sb.Append(iFTCode).Append(":").Append(sMarketType).Append(":").Append(sSeries).Append(":").ToString();
             }

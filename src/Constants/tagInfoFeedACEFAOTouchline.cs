@@ -305,7 +305,7 @@ namespace SOLRILIN.Constants
         private string createkey(int f_nFTCode, string f_strUniqueIdentifier, string f_strSymbol, string f_strOptionType, Int32 f_nSegmentId)
         {
             System.Text.StringBuilder l_strbld = new System.Text.StringBuilder();
-            if (f_nSegmentId == 60)
+            if (f_nSegmentId == AppConstants.SEGMENT_ACE_FAO)
                 {
                     return l_strbld.Append(f_nFTCode).Append(":").Append(f_strUniqueIdentifier).Append(":").Append(f_strSymbol).Append(":").Append(m_nExpiryDate).Append(":").Append("FUTURE").Append(":").Append(m_nStrikePrice).Append(":").Append(
                         f_strOptionType).Append(":").ToString();

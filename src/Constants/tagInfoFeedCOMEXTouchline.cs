@@ -131,7 +131,7 @@ namespace SOLRILIN.Constants
                 m_nPreviousCloseRate = IPAddress.NetworkToHostOrder(objBinaryReader.ReadInt32());
 
 
-                if (f_nSegmentId == 57)
+                if (f_nSegmentId == AppConstants.SEGMENT_DCE)
                 {
                     IPAddress.NetworkToHostOrder(objBinaryReader.ReadInt32());
                     IPAddress.NetworkToHostOrder(objBinaryReader.ReadInt32());
@@ -253,7 +253,7 @@ namespace SOLRILIN.Constants
                 m_nOpenInterest = Utilities.processDataType(f_objBinaryReader, f_nHeaderDataType[nIndex++], f_nBaseValue);
                 m_nPreviousCloseRate = Utilities.processDataType(f_objBinaryReader, f_nHeaderDataType[nIndex++], f_nBaseValue);
 
-                if (f_nSegmentId == 57)
+                if (f_nSegmentId == AppConstants.SEGMENT_DCE)
                 {
                     Utilities.processDataType(f_objBinaryReader, f_nHeaderDataType[nIndex++], f_nBaseValue);
                     Utilities.processDataType(f_objBinaryReader, f_nHeaderDataType[nIndex++], f_nBaseValue);

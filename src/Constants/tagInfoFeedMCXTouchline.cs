@@ -353,7 +353,7 @@ namespace SOLRILIN.Constants
         string createkey(int f_nFTCode, int f_nIdentifierOfTheUnderlying, int f_nExpiryDate, int f_nStrikePrice, string f_strOptionType, int f_nSegmentId)
         {
             StringBuilder objData = new StringBuilder();
-            if (f_nSegmentId == 2)
+            if (f_nSegmentId == AppConstants.SEGMENT_MCX)
             {
                 if (f_nExpiryDate > 0)
                 {
@@ -368,7 +368,7 @@ namespace SOLRILIN.Constants
                         Append(":").ToString();
                 }
             }
-            else if (f_nSegmentId == 34)
+            else if (f_nSegmentId == AppConstants.SEGMENT_MCXSX)
             {
                 if (f_nStrikePrice == 0)
                 {

@@ -323,7 +323,7 @@ namespace SOLRILIN.Constants
                 m_nInstId = f_nInstId;
                 // Read FT Code                
                 m_nFTCode = Utilities.processDataType(f_objBinaryReader, f_nHeaderDataType[5], f_nBaseValue);
-                if (f_nSegId == 4)
+                if (f_nSegId == AppConstants.SEGMENT_NSE)
                 {
                     // Read Scrip Name
                     m_btSymbol = Utilities.processDataTypeString(f_objBinaryReader, f_nHeaderDataType[6], 10);

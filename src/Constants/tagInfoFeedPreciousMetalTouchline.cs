@@ -112,7 +112,7 @@ namespace SOLRILIN.Constants
                 m_nPriceMultiplier = Utilities.processDataType(f_objBinaryReader, f_nHeaderDataType[l_nDataTypeIndex++], f_nBaseValue);
                 m_nBidRate = Utilities.processDataType(f_objBinaryReader, f_nHeaderDataType[l_nDataTypeIndex++], f_nBaseValue);
                 m_nAskRate = Utilities.processDataType(f_objBinaryReader, f_nHeaderDataType[l_nDataTypeIndex++], f_nBaseValue);
-                if (f_nSegmentId == 13)
+                if (f_nSegmentId == AppConstants.SEGMENT_PRECIOUSMETAL)
                 {
                     m_nLastTradedRate = Utilities.processDataType(f_objBinaryReader, f_nHeaderDataType[l_nDataTypeIndex++], f_nBaseValue);
                     m_nNetChange = Utilities.processDataType(f_objBinaryReader, f_nHeaderDataType[l_nDataTypeIndex++], f_nBaseValue);
@@ -120,7 +120,7 @@ namespace SOLRILIN.Constants
                     m_nLastTradedTime = Utilities.processDataType(f_objBinaryReader, f_nHeaderDataType[l_nDataTypeIndex++], f_nBaseValue);
                     m_btTickIndicator = Utilities.processDataTypeString(f_objBinaryReader, 0, 1);
                 }
-                else if (f_nSegmentId == 12)
+                else if (f_nSegmentId == AppConstants.SEGMENT_INTL_FOREX)
                 {
                     m_nPercentNetChange = Utilities.processDataType(f_objBinaryReader, f_nHeaderDataType[l_nDataTypeIndex++], f_nBaseValue);
                     m_nNetChange = Utilities.processDataType(f_objBinaryReader, f_nHeaderDataType[l_nDataTypeIndex++], f_nBaseValue);

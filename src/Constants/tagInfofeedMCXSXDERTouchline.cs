@@ -206,7 +206,7 @@ namespace SOLRILIN.Constants
         private string createkey(int iFTCode, int nUndlayingUniqueIdentifier, string sOptionType, int f_nExpiryDate, int f_nStrikePrice, int f_nSegmentId)
         {
             StringBuilder sbSerialNumber = new StringBuilder();
-            if (f_nSegmentId == 34)
+            if (f_nSegmentId == AppConstants.SEGMENT_MCXSX)
             {
                 return sbSerialNumber.Append(iFTCode).Append(":").Append(nUndlayingUniqueIdentifier).Append(":").Append(sOptionType).Append(":").Append(f_nExpiryDate).Append(":").Append(f_nStrikePrice).Append(":").ToString();
             }
