@@ -140,7 +140,7 @@ namespace SOLRILIN
 
         public void ProcessLBSLogonResponse(Byte[] f_btByteArr)
         {
-            Byte[] b = null;
+            Byte[] btField = null;
 
             Stream stream = new MemoryStream(f_btByteArr);
             BinaryReader binaryReader = new BinaryReader(stream);
@@ -152,31 +152,31 @@ namespace SOLRILIN
             int nMessageCode = IPAddress.NetworkToHostOrder(binaryReader.ReadInt32());
             IPAddress.NetworkToHostOrder(binaryReader.ReadInt32());
 
-            b = new Byte[12];
-            binaryReader.Read(b, 0, b.Length);
-            string str1 = Utilities.RemoveNull(Encoding.ASCII.GetString(b, 0, b.Length));
+            btField = new Byte[12];
+            binaryReader.Read(btField, 0, btField.Length);
+            string strMsgVersion = Utilities.RemoveNull(Encoding.ASCII.GetString(btField, 0, btField.Length));
             IPAddress.NetworkToHostOrder(binaryReader.ReadInt32());
             int nErrorCode = IPAddress.NetworkToHostOrder(binaryReader.ReadInt32());
 
-            b = new Byte[256];
-            binaryReader.Read(b, 0, b.Length);
-            string str2 = Utilities.RemoveNull(Encoding.ASCII.GetString(b, 0, b.Length));
+            btField = new Byte[256];
+            binaryReader.Read(btField, 0, btField.Length);
+            string strReplyText = Utilities.RemoveNull(Encoding.ASCII.GetString(btField, 0, btField.Length));
 
-            b = new Byte[16];
-            binaryReader.Read(b, 0, b.Length);
-            string str3 = Utilities.RemoveNull(Encoding.ASCII.GetString(b, 0, b.Length));
+            btField = new Byte[16];
+            binaryReader.Read(btField, 0, btField.Length);
+            string strUserId = Utilities.RemoveNull(Encoding.ASCII.GetString(btField, 0, btField.Length));
 
-            b = new Byte[51];
-            binaryReader.Read(b, 0, b.Length);
-            string str4 = Utilities.RemoveNull(Encoding.ASCII.GetString(b, 0, b.Length));
+            btField = new Byte[51];
+            binaryReader.Read(btField, 0, btField.Length);
+            string strServerAddress = Utilities.RemoveNull(Encoding.ASCII.GetString(btField, 0, btField.Length));
 
             int nPortNo = IPAddress.NetworkToHostOrder(binaryReader.ReadInt32());
 
-            Utilities.DisplayStatusBar(str2);
+            Utilities.DisplayStatusBar(strReplyText);
 
-            AppConstants.m_strSBSDNSAddress = str4;
+            AppConstants.m_strSBSDNSAddress = strServerAddress;
             AppConstants.m_strSBSPort = nPortNo.ToString();
-            if ((nMessageCode.Equals(10043)) && (nErrorCode.Equals(0)))
+            if ((nMessageCode.Equals(Constants.CInfoFeedConstants.USER_LBS_LOGON_RESPONSE)) && (nErrorCode.Equals(0)))
             {
                 if ((AppConstants.m_strSBSDNSAddress != string.Empty) && (AppConstants.m_strSBSPort != "0"))
                 {
@@ -193,7 +193,7 @@ namespace SOLRILIN
 
         public void ProcessSBSLogonResponse(Stream f_objStream)
         {
-            Byte[] b = null;
+            Byte[] btField = null;
 
             BinaryReader binaryReader = new BinaryReader(f_objStream);
             binaryReader.BaseStream.Position = 0;
@@ -203,18 +203,18 @@ namespace SOLRILIN
             IPAddress.NetworkToHostOrder(binaryReader.ReadInt32());
             int nMessageCode = IPAddress.NetworkToHostOrder(binaryReader.ReadInt32());
             IPAddress.NetworkToHostOrder(binaryReader.ReadInt32());
-            b = new Byte[12];
-            binaryReader.Read(b, 0, b.Length);
-            string str1 = Utilities.RemoveNull(Encoding.ASCII.GetString(b, 0, b.Length));
+            btField = new Byte[12];
+            binaryReader.Read(btField, 0, btField.Length);
+            string strMsgVersion = Utilities.RemoveNull(Encoding.ASCII.GetString(btField, 0, btField.Length));
             IPAddress.NetworkToHostOrder(binaryReader.ReadInt32());
             int nErrorCode = IPAddress.NetworkToHostOrder(binaryReader.ReadInt32());
-            b = new Byte[256];
-            binaryReader.Read(b, 0, b.Length);
-            string str2 = Utilities.RemoveNull(Encoding.ASCII.GetString(b, 0, b.Length));
+            btField = new Byte[256];
+            binaryReader.Read(btField, 0, btField.Length);
+            string strReplyText = Utilities.RemoveNull(Encoding.ASCII.GetString(btField, 0, btField.Length));
 
-            Utilities.DisplayStatusBar(str2);
+            Utilities.DisplayStatusBar(strReplyText);
 
-            if ((nMessageCode.Equals(10001)) && (nErrorCode.Equals(0)))
+            if ((nMessageCode.Equals(Constants.CInfoFeedConstants.USER_LOGON_RESPONSE)) && (nErrorCode.Equals(0)))
             {
                 SendLoginRequest(AppConstants.m_strUserId, AppConstants.m_strPassword, AppConstants.m_strNewPassword, string.Empty);
             }
@@ -239,7 +239,7 @@ namespace SOLRILIN
                 objtagInfoFeedMsgHeader.m_nSegmentId = 1;
                 objtagInfoFeedMsgHeader.m_nMsgCategory = 1;
                 objtagInfoFeedMsgHeader.m_nInstrumentType = 1;
-                objtagInfoFeedMsgHeader.m_nMsgCode = 10007;
+                objtagInfoFeedMsgHeader.m_nMsgCode = Constants.CInfoFeedConstants.USER_KEEP_ALIVE;
                 objtagInfoFeedMsgHeader.m_nMsgLength = 34;
                 objtagInfoFeedMsgHeader.m_nMsgTimeStamp = 0;
 
@@ -266,7 +266,7 @@ namespace SOLRILIN
             {
                 int nPorno = 0;
                 byte[] strMacIP = new byte[12];
-                int nMessageCode = 10042;
+                int nMessageCode = Constants.CInfoFeedConstants.USER_LBS_LOGON_REQUEST;
 
                 byte[] tempArray;
 

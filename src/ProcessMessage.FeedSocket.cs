@@ -721,7 +721,7 @@ namespace SOLRILIN
 			objBinaryWriter.Write(System.Net.IPAddress.HostToNetworkOrder(1));
 			objBinaryWriter.Write(System.Net.IPAddress.HostToNetworkOrder((short)1));
 			objBinaryWriter.Write(System.Net.IPAddress.HostToNetworkOrder(1));
-			objBinaryWriter.Write(System.Net.IPAddress.HostToNetworkOrder(10000));
+			objBinaryWriter.Write(System.Net.IPAddress.HostToNetworkOrder(Constants.CInfoFeedConstants.USER_LOGON_REQUEST));
 			objBinaryWriter.Write(System.Net.IPAddress.HostToNetworkOrder(unIntrest));
 			objBinaryWriter.Write(unChange);
 			objBinaryWriter.Write(System.Net.IPAddress.HostToNetworkOrder(209));
