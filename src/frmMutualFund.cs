@@ -123,7 +123,7 @@ namespace SOLRILIN
 				this.m_strSelectedIndexCode = string.Empty;
 				this.m_MutualFundList = ProcessMessage.m_mutualfundlist.GetDataList();
 				int nNoRows = m_MutualFundList.Length;
-				MutualFund  odInd = new MutualFund();
+				MutualFund  objMutualFund = new MutualFund();
 				int j = 0;
 				this.m_nTempNoOfMFs = m_MutualFundList.Length;
 				
@@ -133,8 +133,8 @@ namespace SOLRILIN
 					{
 						if(m_MutualFundList[i] != null)
 						{
-							odInd = (MutualFund)m_MutualFundList[i];
-							paMutualFundRows[j].SetData(odInd.m_strKey, odInd.m_strSchemeName);
+							objMutualFund = (MutualFund)m_MutualFundList[i];
+							paMutualFundRows[j].SetData(objMutualFund.m_strKey, objMutualFund.m_strSchemeName);
 							++j;
 						}
 					}
